@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using OpenFramework.RoutineEffect;
 using DG.Tweening;
 using System;
 using System.Collections.Generic;

@@ -325,7 +325,7 @@ public class MainEntry : MonoBehaviour
         StageManager.Show(EnumStageType.ONLINE_BATTLE);
     }
 
-    void OnDistory()
+    void OnDestroy()
     {
         SocketManager.Close(false);
         TeamSocketManager.Close(false);

@@ -1,7 +1,5 @@
-using net.melbelio;
 using System;
 using System.Collections.Generic;
-using SocketIO;
 using UnityEngine;
 using usercmd;
 

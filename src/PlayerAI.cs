@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using usercmd;
-using SocketIO;
 using UnityEngine;
 using Random = UnityEngine.Random;
 public class PlayerAI

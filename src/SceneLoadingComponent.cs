@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using DG.Tweening.Plugins.Options;
 
 /// <summary>
 /// Loading bar display: it rises 0.02 per frame, stops at the manager's Percent, and dispatches

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using OpenFramework.RoutineEffect;
 
 /// <summary>
 /// 队伍分数增长
