@@ -1,6 +1,6 @@
 /*
  * Creates bot accounts one at a time on a timer until 300 exist, giving each a random numeric
- * account, a sequential name and a fixed password, then starts login items for it. StartRobot must
+ * account, a sequential name and a fixed password, then starts a login item for it. StartRobot must
  * run first, because it copies the server address from LoginManager and creates the account
  * dictionary that CreateRobot uses.
  */
@@ -43,8 +43,6 @@ public class RobotManager: SingletonBase<RobotManager>
 		    model.Password = "123456";
 			accountDic.Add (account, model);
 		    curRobotCount ++;
-		    RobotLoginItem item = new RobotLoginItem();
-		    item.Setup(model,IP, PORT);
 		    MainEntry.Instance.StartCoroutine (StartRobotItem (model));
 		    SetTimeout.Start(CreateRobot, gapTime, true);
 		}

@@ -51,3 +51,56 @@ public class SocketEvent : BaseEvent
 		return ProtoBuf.Serializer.Deserialize<T>(dataStream);
 	}
 }
+
+/// <summary>
+/// The game server link (one RobotSocket); listeners set before the first Connect stay across links.
+/// </summary>
+public static class SocketManager
+{
+	private static RobotSocket _socket = new RobotSocket();
+
+	public static void Connect(string address)
+	{
+		_socket.Connect(address);
+	}
+
+	public static void Close(bool dispatchEvent)
+	{
+		_socket.Close(dispatchEvent);
+	}
+
+	public static void AddEventListener(string type, System.Action<BaseEvent> listener)
+	{
+		_socket.AddEventListener(type, listener);
+	}
+
+	public static void RemoveEventListener(string type, System.Action<BaseEvent> listener)
+	{
+		_socket.RemoveEventListener(type, listener);
+	}
+
+	public static void AddCmdListener(proto.MsgType cmd, System.Action<BaseEvent> listener)
+	{
+		_socket.AddCmdListener(cmd, listener);
+	}
+
+	public static void RemoveCmdListener(proto.MsgType cmd, System.Action<BaseEvent> listener)
+	{
+		_socket.RemoveCmdListener(cmd, listener);
+	}
+
+	public static void Send(proto.MsgType cmd)
+	{
+		_socket.Send(cmd);
+	}
+
+	public static void Send<T>(proto.MsgType cmd, T data)
+	{
+		_socket.Send<T>(cmd, data);
+	}
+
+	public static void Send<T>(int cmd, T data)
+	{
+		_socket.Send<T>(cmd, data);
+	}
+}

@@ -1,0 +1,5 @@
+public enum EnumResouceType
+{
+    GAMEOBJECT,     // prefab from Resources
+    BINARY          // file bytes from a path under streamingAssets
+}

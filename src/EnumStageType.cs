@@ -1,0 +1,6 @@
+public enum EnumStageType
+{
+    UI,
+    BATTLE,
+    ONLINE_BATTLE
+}
