@@ -13,7 +13,8 @@ public static class Scenes
 	/// <summary>The first scene (the game never names it).</summary>
 	public const string Boot = "Boot";
 
-	// One line per object: its path, then its components. Every object is a UI object (RectTransform); "inactive"
+	// One line per object: its path, then its components. Every object is a UI object (RectTransform) with its pivot at
+	// the bottom left, where the code's layout puts the origin (the map's background pans from x 0). "inactive"
 	// leaves it inactive. Scene paths start at a root; prefab paths at the prefab's root ".", and a prefab is lenient
 	// like a placeholder (children the code asks for are made blank). An Image listed gets a blank sprite.
 	// A StateMachineBehaviour goes on the Animator's attack states (MotionState.ATTACK + direction 0-4).
@@ -79,7 +80,7 @@ public static class Scenes
 		Dictionary<string, GameObject> made = new Dictionary<string, GameObject>();
 		if (root != null)
 		{
-			root.AddComponent<RectTransform>();
+			root.AddComponent<RectTransform>().pivot = new Vector2(0, 0);
 			made["."] = root;
 		}
 		foreach (string line in table.Split('\n', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
@@ -106,7 +107,7 @@ public static class Scenes
 		int slash = path.LastIndexOf('/');
 		GameObject parent = slash < 0 ? made.GetValueOrDefault(".") : Get(path.Substring(0, slash), made);
 		go = new GameObject(path.Substring(slash + 1));
-		go.AddComponent<RectTransform>();
+		go.AddComponent<RectTransform>().pivot = new Vector2(0, 0);
 		if (parent != null)
 			go.transform.SetParent(parent.transform, false);
 		return made[path] = go;

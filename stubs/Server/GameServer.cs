@@ -8,6 +8,8 @@ using ProtoBuf;
 using UnityEngine;
 using usercmd;
 
+namespace Server;
+
 static class GameServer
 {
 	const int StartWater = 5, MaxWater = 10, RoomSeconds = 180, SpeakSeconds = 5;

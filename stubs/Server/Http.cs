@@ -6,6 +6,8 @@ using System.Net;
 using System.Threading;
 using usercmd;
 
+namespace Server;
+
 static class Http
 {
 	// Session cookie value -> account.

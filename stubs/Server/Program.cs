@@ -6,6 +6,8 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 
+namespace Server;
+
 public static class Program
 {
 	// Every handler runs under this lock: the servers share the accounts.

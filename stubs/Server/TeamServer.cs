@@ -4,6 +4,8 @@ using System.IO;
 using ProtoBuf;
 using usercmd;
 
+namespace Server;
+
 static class TeamServer
 {
 	static List<Peer> _waiting = new List<Peer>();

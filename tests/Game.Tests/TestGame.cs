@@ -1,0 +1,67 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine and the game keep static state: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Boots the game as the start program does, on a copy of Assets whose Main.xml has the given flags.</summary>
+public static class TestGame
+{
+	static readonly string source = FindRoot();
+
+	static string FindRoot()
+	{
+		for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
+			if (File.Exists(Path.Combine(d.FullName, "Assets", "StreamingAssets", "Main.xml")))
+				return d.FullName;
+		throw new DirectoryNotFoundException("Assets");
+	}
+
+	/// <summary>A fresh engine whose project root is a temporary copy of Assets with Main.xml set to the flags.</summary>
+	public static string Reset(bool offline, bool ai = true, int httpPort = 8800)
+	{
+		EngineHost.Reset();
+		string root = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+		foreach (string file in Directory.GetFiles(Path.Combine(source, "Assets"), "*", SearchOption.AllDirectories))
+		{
+			string to = Path.Combine(root, Path.GetRelativePath(source, file));
+			Directory.CreateDirectory(Path.GetDirectoryName(to));
+			File.Copy(file, to);
+		}
+		File.WriteAllText(Path.Combine(root, "Assets", "StreamingAssets", "Main.xml"),
+			"<root><content isDebug=\"1\" isOffline=\"" + (offline ? 1 : 0) + "\" isOpenAI=\"" + (ai ? 1 : 0)
+			+ "\" ip=\"127.0.0.1\" port=\"" + httpPort + "\"/></root>");
+		EngineHost.ProjectRoot = root;
+		EngineHost.PlayerPrefsPath = Path.Combine(root, "PlayerPrefs.txt");
+		return root;
+	}
+
+	/// <summary>Resets, then loads the boot scene of the start program.</summary>
+	public static void Boot(bool offline, bool ai = true, int httpPort = 8800)
+	{
+		Reset(offline, ai, httpPort);
+		Program.Boot();
+	}
+
+	/// <summary>Runs frames of the start program's step for the given seconds of game time.</summary>
+	public static void Run(float seconds)
+	{
+		for (float t = 0; t < seconds; t += Program.Step)
+			Program.Frame();
+	}
+
+	/// <summary>Runs frames until the condition holds; fails after maxSeconds of game time. With sockets,
+	/// sleepMs lets the I/O threads answer between frames.</summary>
+	public static void RunUntil(Func<bool> condition, float maxSeconds, string what, int sleepMs = 0)
+	{
+		for (float t = 0; !condition(); t += Program.Step)
+		{
+			Assert.True(t < maxSeconds, "timed out waiting for " + what);
+			if (sleepMs > 0)
+				System.Threading.Thread.Sleep(sleepMs);
+			Program.Frame();
+		}
+	}
+}
