@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -11,9 +12,10 @@ public static class TestGame
 {
 	static readonly string source = FindRoot();
 
-	static string FindRoot()
+	// Upward from this source file: the build may put its output anywhere.
+	static string FindRoot([CallerFilePath] string here = "")
 	{
-		for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
+		for (DirectoryInfo d = new DirectoryInfo(Path.GetDirectoryName(here)); d != null; d = d.Parent)
 			if (File.Exists(Path.Combine(d.FullName, "Assets", "StreamingAssets", "Main.xml")))
 				return d.FullName;
 		throw new DirectoryNotFoundException("Assets");
