@@ -79,58 +79,68 @@ public static class Program
 	/// <summary>Runs one typed line (see README); false for `quit`.</summary>
 	public static bool RunLine(string line)
 	{
-		string[] w = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
-		if (w.Length == 0)
-			return true;
-		switch (w[0])
+		string[] w = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+		string path = w.Length > 1 ? w[1].Trim() : null, text = "";
+		switch (w.Length > 0 ? w[0] : "")
 		{
+			case "":
+				return true;
 			case "quit":
 				return false;
 			case "wait":
-				for (int n = (int)Math.Round(Number(w[1]) / Step); n > 0; n--)
+				for (int n = (int)Math.Round(Number(path) / Step); n > 0; n--)
 					Frame();
 				return true;
 			case "dump":
-				Console.Write(Dump(w.Length > 1 ? w[1] : null));
+				Console.Write(Dump(path));
 				return true;
 			case "robots":
 				RobotManager.Instance.StartRobot();
 				return true;
-		}
-		GameObject go = w.Length > 1 ? Find(w[1]) : null;
-		if (go == null)
-		{
-			Console.WriteLine(w.Length > 1 ? "not found: " + w[1] : "unknown: " + line);
-			return true;
-		}
-		string[] xy = w.Length > 2 ? w[2].Split(' ', StringSplitOptions.RemoveEmptyEntries) : new string[0];
-		if (w[0] != "type" && xy.Length == 2)
-			EngineHost.SetPointer(Number(xy[0]), Number(xy[1]));
-		switch (w[0])
-		{
 			case "click":
-			case "tap":
-				EngineHost.PointerDown(go);
-				EngineHost.PointerUp(go);
-				EngineHost.Click(go);
-				break;
-			case "down":
-				EngineHost.PointerDown(go);
-				break;
-			case "up":
-				EngineHost.PointerUp(go);
 				break;
 			case "type":
-				InputField field = Own<InputField>(go);
-				if (field == null)
-					Console.WriteLine("no InputField at " + w[1]);
-				else
-					field.text = w.Length > 2 ? w[2] : "";
+				string[] p = (path ?? "").Split(' ', 2);
+				path = p[0];
+				text = p.Length > 1 ? p[1] : "";
+				break;
+			case "down":
+			case "up":
+			case "tap":
+				// A path may hold spaces ("New Game Object"); X Y are the last two words.
+				string[] xy = (path ?? "").Split(' ');
+				if (xy.Length > 2 && float.TryParse(xy[^2], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)
+					&& float.TryParse(xy[^1], NumberStyles.Float, CultureInfo.InvariantCulture, out float y))
+				{
+					EngineHost.SetPointer(x, y);
+					path = string.Join(" ", xy[..^2]);
+				}
 				break;
 			default:
 				Console.WriteLine("unknown: " + line);
-				break;
+				return true;
 		}
+		GameObject go = string.IsNullOrEmpty(path) ? null : Find(path);
+		if (go == null)
+		{
+			Console.WriteLine("not found: " + path);
+			return true;
+		}
+		if (w[0] == "type")
+		{
+			InputField field = Own<InputField>(go);
+			if (field == null)
+				Console.WriteLine("no InputField at " + path);
+			else
+				field.text = text;
+			return true;
+		}
+		if (w[0] != "up")
+			EngineHost.PointerDown(go);
+		if (w[0] != "down")
+			EngineHost.PointerUp(go);
+		if (w[0] == "click" || w[0] == "tap")
+			EngineHost.Click(go);
 		return true;
 	}
 
@@ -166,10 +176,10 @@ public static class Program
 		text.Append(' ', depth * 2).Append(t.name).Append(string.Format(CultureInfo.InvariantCulture, " ({0:0.#},{1:0.#})", p.x, p.y));
 		Text label = Own<Text>(t.gameObject);
 		if (label != null)
-			text.Append(" \"").Append(label.text).Append('"');
+			text.Append(" \"").Append(label.text.Replace("\n", "\\n")).Append('"');
 		InputField field = Own<InputField>(t.gameObject);
 		if (field != null)
-			text.Append(" [").Append(field.text).Append(']');
+			text.Append(" [").Append(field.text.Replace("\n", "\\n")).Append(']');
 		text.Append('\n');
 		for (int i = 0; i < t.childCount; i++)
 			if (t.GetChild(i).gameObject.activeSelf)

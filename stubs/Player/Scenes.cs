@@ -18,6 +18,7 @@ public static class Scenes
 	// leaves it inactive. Scene paths start at a root; prefab paths at the prefab's root ".", and a prefab is lenient
 	// like a placeholder (children the code asks for are made blank). An Image listed gets a blank sprite.
 	// A StateMachineBehaviour goes on the Animator's attack states (MotionState.ATTACK + direction 0-4).
+	// BattleStage finds its unit layer by the bare name "Objects": the map's, so MAP_ROOT comes first.
 	static readonly Dictionary<string, string> scenes = new Dictionary<string, string>
 	{
 		[Boot] = @"
