@@ -1,0 +1,202 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Threading;
+using UnityEngine;
+using usercmd;
+using Xunit;
+
+/// <summary>Online play and robots against the stand-in server on loopback, and the framing of TCP reads.</summary>
+public class NetworkTests
+{
+	// Everything printed from the first test of this class on (the server's log and the game's Debug.Log).
+	static readonly StringWriter log = new StringWriter();
+
+	static NetworkTests()
+	{
+		Console.SetOut(TextWriter.Synchronized(log));
+	}
+
+	static string Log
+	{
+		get { lock (log) return log.ToString(); }
+	}
+
+	/// <summary>Boots online and runs until the main menu is up (the team login ends the loading).</summary>
+	static void BootToMenu()
+	{
+		TestGame.Boot(offline: false, ai: false, httpPort: TestServer.HttpPort);
+		TestGame.RunUntil(() => Program.Find("GameMainScene/LoginBG/LoginBtn") != null && Program.Find("LoadingRoot") == null
+			&& TeamSocketManager.Instance.IsConnected, 20, "main menu", 3);
+		// The loading screen is hidden twice (0.5 s and 1 s after the load): a click on login between the two has the
+		// second hide stop the battle's loading screen, and the battle never starts.
+		TestGame.Run(1);
+	}
+
+	[Fact]
+	public void LoginChainReachesMenuAndTeamServer_WithoutServerBootStopsHalfway()
+	{
+		BootToMenu();
+		Assert.NotEqual(0UL, LoginManager.playerId);
+		Assert.Contains("http login: account " + LoginManager.Account + ", id " + LoginManager.playerId + "\n", Log);
+		Assert.Contains("http team address for " + LoginManager.Account + "\n", Log);
+		Assert.Contains("team login: " + LoginManager.Account + "\n", Log);
+		Assert.Empty(EngineHost.Exceptions);
+
+		// Nothing listens on the port: the loading stays at 50 % with the failed request logged.
+		TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
+		closed.Start();
+		int port = ((IPEndPoint)closed.LocalEndpoint).Port;
+		closed.Stop();
+		int from = Log.Length;
+		TestGame.Boot(offline: false, ai: false, httpPort: port);
+		TestGame.RunUntil(() => Log.Substring(from).Contains("Request Login fail"), 10, "the failed login logged", 3);
+		TestGame.Run(3);
+		Assert.Equal(0.5f, SceneLoadingManager.Percent);
+		Assert.NotNull(Program.Find("LoadingRoot"));
+		Assert.Null(Program.Find("GameMainScene"));
+		Assert.False(TeamSocketManager.Instance.IsConnected);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	/// <summary>Presses the card and releases it with the pointer over the centre of the map cell.</summary>
+	static void Place(GameObject card, Vector2 cell)
+	{
+		Vector3 bg = Program.Find("MAP_ROOT/Map/BgTex").transform.localPosition;
+		EngineHost.PointerDown(card);
+		EngineHost.SetPointer(bg.x + MapUtil.MAP_OFFSET.x + (cell.x + 0.5f) * MapUtil.GRID_SIZE,
+			bg.y + MapUtil.MAP_OFFSET.y + (cell.y + 0.5f) * MapUtil.GRID_SIZE);
+		EngineHost.PointerUp(card);
+	}
+
+	[Fact]
+	public void OnlinePlacementAddsUnitFromServerAndWaterFollows()
+	{
+		BootToMenu();
+		Program.RunLine("click GameMainScene/LoginBG/LoginBtn");
+		// The single-mode battle scans the map, then shows the join count (--match 1: nobody is left waiting) and matches.
+		TestGame.RunUntil(() => Program.Dump("UI_ROOT/UI").Contains("\"(0/6)\""), 30, "the join banner", 3);
+		TestGame.RunUntil(() => Program.Find("UI_ROOT/UI/UIBattleStart(Clone)") != null, 30, "online battle start banner", 3);
+		Assert.IsType<OnlineBattleStage>(StageManager.CurrentScene);
+
+		// The server's 18 towers (server ids 1-18), its deck as the hand.
+		List<NPC> towers = Enumerable.Range(1, 18).Select(i => NPCManager.GetNPC((uint)i)).ToList();
+		Assert.DoesNotContain(null, towers);
+		Transform objects = Program.Find("MAP_ROOT/Map/BgTex/Objects").transform;
+		Assert.Equal(18, Enumerable.Range(0, objects.childCount).Count(i => objects.GetChild(i).name == "Tower"));
+		Assert.Equal(new uint[] { 100201, 200201, 300201, 100301, 200301, 300301, 100401, 200401 }, Global.ActorModel.CardCon.CardList.Select(c => c.ID));
+		TestGame.RunUntil(() => Program.Find("UI_ROOT/UI/UIBattleStart(Clone)") == null, 10, "the start banner to go", 3);
+
+		// A free cell four rows in front of my main tower (my side is shown at the bottom).
+		NPC main = towers.First(n => n.Info.teamID == TeamModel.Instance.MyTeamID && (n.Definition.id == 66601 || n.Definition.id == 77701));
+		Vector2 cell = main.GridPos + new Vector2(0, 4);
+		List<CardInfo> hand = Global.ActorModel.CardCon.CardList;
+		CardInfo used = hand[0], next = hand[4];
+		int before = objects.childCount, from = Log.Length;
+		Place(Program.Find("UI_ROOT/UI/BattleMainUI(Clone)/BattleCardItem(Clone)"), cell);
+		// The server logs the water it had (tests run one at a time: what is logged from here on is this game's).
+		Func<int> left = () =>
+		{
+			Match m = Regex.Match(Log.Substring(from), " places " + used.ID + " at \\d+,\\d+, water (\\d+)\n");
+			return m.Success ? int.Parse(m.Groups[1].Value) - (int)used.Cost : -1;
+		};
+		TestGame.RunUntil(() => hand[0] != used && Global.ActorModel.WaterCon.Water == left(), 10, "the hand to turn and the water to drop", 3);
+		Assert.Equal(before + Math.Max(1, (int)ConfigManager.NpcConfig.GetNpcDef(used.ID).count), objects.childCount);
+		Assert.Same(next, hand[0]);
+		Assert.Same(used, hand[7]);
+
+		// A card dearer than the water left: the server refuses and the game shows its notice.
+		GameObject dear = Program.Find("UI_ROOT/UI/BattleMainUI(Clone)").GetComponentsInChildren<BattleCardItem>()
+			.First(c => c.name != "testobj" && hand.IndexOf(c.Info) is >= 0 and < 4 && c.Info.Cost > Global.ActorModel.WaterCon.Water + 1).gameObject;
+		Place(dear, cell + new Vector2(0, 1));
+		TestGame.RunUntil(() => Program.Dump("UI_ROOT/UI").Contains("\"圣水不足\""), 10, "the no-water notice", 3);
+		Assert.Contains(": error " + ErrorCode.NOENOUGHWATER + "\n", Log.Substring(from));
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	static byte[] Frame<T>(MsgType cmd, T body)
+	{
+		MemoryStream stream = new MemoryStream();
+		ProtoBuf.Serializer.Serialize(stream, body);
+		return CmdUtil.GetPackage((int)cmd, 0, stream.ToArray()).Bytes;
+	}
+
+	[Fact]
+	public void FramesJoinedAndSplitReachEachListenerOnceInOrder()
+	{
+		TestGame.Reset(offline: true);
+		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+		listener.Start();
+		RobotSocket socket = new RobotSocket();
+		List<string> got = new List<string>();
+		socket.AddCmdListener(MsgType.TestMsgOne, e => got.Add("one " + ((SocketEvent)e).GetData<MsgTestOne>().Val));
+		socket.AddCmdListener(MsgType.TestMsgTwo, e => got.Add("two " + ((SocketEvent)e).GetData<MsgTestTwo>().Val));
+		socket.AddCmdListener(MsgType.HeartBeat, e => got.Add("beat"));
+		socket.AddEventListener(SocketEvent.DISCONNECT, e => got.Add("closed"));
+		socket.Connect("127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
+		using (TcpClient server = listener.AcceptTcpClient())
+		{
+			NetworkStream stream = server.GetStream();
+			// Two frames and a bodiless one in one write.
+			stream.Write(Frame(MsgType.TestMsgOne, new MsgTestOne { Val = 1 }).Concat(Frame(MsgType.TestMsgTwo, new MsgTestTwo { Val = 2 }))
+				.Concat(CmdUtil.GetPackage((int)MsgType.HeartBeat, 0, null).Bytes).ToArray());
+			TestGame.RunUntil(() => got.Count >= 3, 5, "the joined frames", 3);
+			// One frame a byte at a time.
+			foreach (byte b in Frame(MsgType.TestMsgOne, new MsgTestOne { Val = 300 }))
+			{
+				stream.WriteByte(b);
+				Thread.Sleep(2);
+				TestGame.Run(Program.Step);
+			}
+			TestGame.RunUntil(() => got.Count >= 4, 5, "the split frame", 3);
+		}
+		TestGame.RunUntil(() => got.Count >= 5, 5, "the link to drop", 3);
+		TestGame.Run(0.2f);
+		Assert.Equal(new[] { "one 1", "two 2", "beat", "one 300", "closed" }, got);
+		Assert.False(socket.IsConnected);
+
+		// Nothing listens any more: the connect fails.
+		listener.Stop();
+		socket.AddEventListener(SocketEvent.CONNECT_FAILED, e => got.Add("failed"));
+		socket.Connect("127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
+		TestGame.RunUntil(() => got.Count >= 6, 5, "the failed connect", 3);
+		Assert.Equal("failed", got[5]);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void RobotRunsWholeLoginChain()
+	{
+		TestGame.Boot(offline: true, httpPort: TestServer.HttpPort);
+		TestGame.RunUntil(() => Program.Find("GameMainScene") != null, 10, "main menu", 3);
+		// As RobotManager.StartRobotItem makes it (the class is internal).
+		string account = new System.Random().Next(1000000, 9999999).ToString();
+		RobotModel model = new RobotModel { Account = account, Name = "Robot_" + account, Password = "123456" };
+		Type type = typeof(RobotModel).Assembly.GetType("RobotLoginItem");
+		object item = Activator.CreateInstance(type);
+		type.GetMethod("Setup").Invoke(item, new object[] { model, "127.0.0.1", (uint)TestServer.HttpPort });
+		RobotSocket team = (RobotSocket)type.GetField("robotSocket", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(item);
+		RobotSocket game = (RobotSocket)type.GetField("socketInstance", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(item);
+		try
+		{
+			// The game server login is answered once the robot has dropped its Login listener again.
+			TestGame.RunUntil(() => Log.Contains("game login: " + model.Name + " (account " + account + ")")
+				&& !game.HasEventListener(((int)MsgType.Login).ToString()), 20, "the robot's game login", 3);
+			Assert.Contains("http login: account " + account + ",", Log);
+			Assert.Contains("team login: " + account + "\n", Log);
+			Assert.Contains("start game: " + account + "\n", Log);
+			Assert.True(team.IsConnected && game.IsConnected);
+			Assert.Empty(EngineHost.Exceptions);
+		}
+		finally
+		{
+			team.Close(false);
+			game.Close(false);
+		}
+	}
+}
