@@ -134,12 +134,6 @@ public class MicPhoneManager : SingletonBase<MicPhoneManager>
         SocketEvent e = (SocketEvent)evt;
         var data = e.GetData<usercmd.RetSpeakUser>();
         Log.P("RetSpeakUser");
-        if (MicPhoneCenterPlugins.isUsePluginsAudio)
-        {
-            Log.P("RetSpeakUserTime:" + data.TotalTm);
-            MicPhoneCenterPlugins.Instance.StartReciveNetSpeak(data.TotalTm);
-
-        }
         TalkingPlayerID = data.ID;
         TalkingPlayerName = data.Name;
         IsBaned = data.IsBaned;

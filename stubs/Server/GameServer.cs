@@ -308,6 +308,7 @@ static class GameServer
 				SendAll(MsgType.SyncRoomTime, new MsgSyncRoomTime { Lefttime = U(a[1]) });
 				break;
 			case "speak":
+				_speakEnd = Now + U(a[3]);
 				SendAll(MsgType.SpeakUser, new RetSpeakUser { ID = ulong.Parse(a[1]), Name = a[2], NeedTm = U(a[3]), TotalTm = U(a[3]) });
 				break;
 			case "error":
