@@ -196,7 +196,8 @@ namespace UnityEngine
 			inFrame = false;
 		}
 
-		/// <summary>Destroys every object (OnDestroy runs), clears scenes, prefabs, assets, timers, coroutines, clock, AndroidCalls and Exceptions.</summary>
+		/// <summary>Destroys every object (OnDestroy runs), clears scenes, prefabs, assets, timers, coroutines, AndroidCalls and
+		/// Exceptions. Time.time goes on, as in one process of the game: statics of the game that hold times stay valid.</summary>
 		public static void Reset()
 		{
 			inFrame = false;
@@ -214,7 +215,7 @@ namespace UnityEngine
 			prefabs.Clear();
 			registeredAssets.Clear();
 			Resources.loaded.Clear();
-			Time.time = Time.deltaTime = 0;
+			Time.deltaTime = 0;
 			Time.timeScale = 1f;
 			frameCount = 0;
 			Input.mousePosition = Vector3.zero;

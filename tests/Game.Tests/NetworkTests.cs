@@ -105,7 +105,8 @@ public class NetworkTests
 			Match m = Regex.Match(Log.Substring(from), " places " + used.ID + " at \\d+,\\d+, water (\\d+)\n");
 			return m.Success ? int.Parse(m.Groups[1].Value) - (int)used.Cost : -1;
 		};
-		TestGame.RunUntil(() => hand[0] != used && Global.ActorModel.WaterCon.Water == left(), 10, "the hand to turn and the water to drop", 3);
+		// The server's water may have grown by one more (real-time) step before its UpdateWater arrives.
+		TestGame.RunUntil(() => hand[0] != used && left() >= 0 && Global.ActorModel.WaterCon.Water - left() is 0 or 1, 10, "the hand to turn and the water to drop", 3);
 		Assert.Equal(before + Math.Max(1, (int)ConfigManager.NpcConfig.GetNpcDef(used.ID).count), objects.childCount);
 		Assert.Same(next, hand[0]);
 		Assert.Same(used, hand[7]);

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
@@ -24,6 +25,11 @@ public static class TestGame
 	/// <summary>A fresh engine whose project root is a temporary copy of Assets with Main.xml set to the flags.</summary>
 	public static string Reset(bool offline, bool ai = true, int httpPort = 8800)
 	{
+		// The game boots once a process: end the stage that a previous test left running, as a new stage would.
+		if (StageManager.IsShow())
+			StageManager.CurrentScene.Hide();
+		foreach (string name in new[] { "_currentStage", "_loadingOperation" })
+			typeof(StageManager).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		EngineHost.Reset();
 		string root = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 		foreach (string file in Directory.GetFiles(Path.Combine(source, "Assets"), "*", SearchOption.AllDirectories))

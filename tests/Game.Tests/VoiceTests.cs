@@ -43,12 +43,11 @@ public class VoiceTests
 		// Online: the button shows; VoiceInfo hands the address with the player id, then the room, to the activity.
 		TestGame.RunUntil(() => Program.Find(Mic + "/Image") != null, 30, "online battle with the mic button", 2);
 		Assert.False(Global.IsSingleMode);
-		Until("RegisterMic(1|1|1)");
-		List<string> calls;
-		lock (EngineHost.AndroidCalls)
-			calls = EngineHost.AndroidCalls.ToList();
-		int ip = calls.IndexOf("SetUDPIP(" + LoginManager.GameServerInfo.Address + "|" + LoginManager.playerId + ")");
-		Assert.InRange(ip, 0, calls.IndexOf("RegisterMic(1|1|1)"));
+		// (A heartbeat may register a room left from an earlier game in this process before VoiceInfo comes.)
+		string setIp = "SetUDPIP(" + LoginManager.GameServerInfo.Address + "|" + LoginManager.playerId + ")";
+		Until(setIp);
+		Func<List<string>> calls = () => { lock (EngineHost.AndroidCalls) return EngineHost.AndroidCalls.ToList(); };
+		TestGame.RunUntil(() => calls().LastIndexOf("RegisterMic(1|1|1)") > calls().IndexOf(setIp), 10, "the room after the address", 2);
 
 		// The room is registered again every 30 s.
 		float beat = Until("RegisterMic(1|1|1)", Calls("RegisterMic(1|1|1)") + 1, 31);
