@@ -27,21 +27,10 @@ public class NetworkTests
 		get { lock (log) return log.ToString(); }
 	}
 
-	/// <summary>Boots online and runs until the main menu is up (the team login ends the loading).</summary>
-	static void BootToMenu()
-	{
-		TestGame.Boot(offline: false, ai: false, httpPort: TestServer.HttpPort);
-		TestGame.RunUntil(() => Program.Find("GameMainScene/LoginBG/LoginBtn") != null && Program.Find("LoadingRoot") == null
-			&& TeamSocketManager.Instance.IsConnected, 20, "main menu", 3);
-		// The loading screen is hidden twice (0.5 s and 1 s after the load): a click on login between the two has the
-		// second hide stop the battle's loading screen, and the battle never starts.
-		TestGame.Run(1);
-	}
-
 	[Fact]
 	public void LoginChainReachesMenuAndTeamServer_WithoutServerBootStopsHalfway()
 	{
-		BootToMenu();
+		TestGame.BootOnlineToMenu();
 		Assert.NotEqual(0UL, LoginManager.playerId);
 		Assert.Contains("http login: account " + LoginManager.Account + ", id " + LoginManager.playerId + "\n", Log);
 		Assert.Contains("http team address for " + LoginManager.Account + "\n", Log);
@@ -77,7 +66,7 @@ public class NetworkTests
 	[Fact]
 	public void OnlinePlacementAddsUnitFromServerAndWaterFollows()
 	{
-		BootToMenu();
+		TestGame.BootOnlineToMenu();
 		Program.RunLine("click GameMainScene/LoginBG/LoginBtn");
 		// The single-mode battle scans the map, then shows the join count (--match 1: nobody is left waiting) and matches.
 		TestGame.RunUntil(() => Program.Dump("UI_ROOT/UI").Contains("\"(0/6)\""), 30, "the join banner", 3);

@@ -53,6 +53,17 @@ public static class TestGame
 		Program.Boot();
 	}
 
+	/// <summary>Boots online against the test server and runs until the main menu is up and the loading screen gone.</summary>
+	public static void BootOnlineToMenu()
+	{
+		Boot(offline: false, ai: false, httpPort: TestServer.HttpPort);
+		RunUntil(() => Program.Find("GameMainScene/LoginBG/LoginBtn") != null && Program.Find("LoadingRoot") == null
+			&& TeamSocketManager.Instance.IsConnected, 20, "main menu", 3);
+		// The loading screen is hidden twice (0.5 s and 1 s after the load): a click on login between the two has the
+		// second hide stop the battle's loading screen, and the battle never starts.
+		Run(1);
+	}
+
 	/// <summary>Runs frames of the start program's step for the given seconds of game time.</summary>
 	public static void Run(float seconds)
 	{

@@ -28,12 +28,7 @@ public class VoiceTests
 	[Fact]
 	public void OnlineTalkTurnsDriveTheActivity()
 	{
-		TestGame.Boot(offline: false, ai: false, httpPort: TestServer.HttpPort);
-		// The HTTP and the team login each enter the main menu and hide the loading screen 1 s later: click after both.
-		TestGame.RunUntil(() => Program.Find("GameMainScene/LoginBG/LoginBtn") != null && Program.Find("LoadingRoot") == null
-			&& TeamSocketManager.Instance.IsConnected, 20, "main menu", 3);
-		float menu = Time.time;
-		TestGame.RunUntil(() => Time.time > menu + 1.5f, 2, "the team login", 3);
+		TestGame.BootOnlineToMenu();
 		Program.RunLine("click GameMainScene/LoginBG/LoginBtn");
 
 		// The single-mode battle comes first and matches into the online one: no mic button there.
