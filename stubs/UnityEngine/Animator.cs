@@ -35,8 +35,8 @@ namespace UnityEngine
 	/// <summary>
 	/// Any state name plays (no controller asset). Play takes effect at the next animator step of a frame, where the
 	/// state's behaviours get OnStateEnter then OnStateUpdate; later frames advance normalizedTime by deltaTime/length
-	/// (1 s unless SetStateLength) and call OnStateUpdate; switching calls OnStateExit of the old state. Only active,
-	/// enabled animators advance. Host API: AddBehaviour, SetStateLength.
+	/// (every state lasts StateLength) and call OnStateUpdate; switching calls OnStateExit of the old state. Only active,
+	/// enabled animators advance. Host API: AddBehaviour.
 	/// </summary>
 	public sealed class Animator : Behaviour
 	{
@@ -47,7 +47,6 @@ namespace UnityEngine
 		}
 
 		List<Binding> bindings = new List<Binding>();
-		Dictionary<string, float> lengths = new Dictionary<string, float>();
 		string state, pending;
 		float time, pendingTime;
 		bool hasPending;
@@ -56,12 +55,6 @@ namespace UnityEngine
 		public void AddBehaviour(StateMachineBehaviour behaviour, params string[] states)
 		{
 			bindings.Add(new Binding { behaviour = behaviour, states = states == null || states.Length == 0 ? null : states });
-		}
-
-		/// <summary>Host API: a state's length in seconds (1 by default).</summary>
-		public void SetStateLength(string stateName, float length)
-		{
-			lengths[stateName] = length;
 		}
 
 		public void Play(string stateName, int layer, float normalizedTime)
@@ -73,13 +66,11 @@ namespace UnityEngine
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{
-			return new AnimatorStateInfo(Length(state), time);
+			return new AnimatorStateInfo(StateLength, time);
 		}
 
-		float Length(string s)
-		{
-			return s != null && lengths.TryGetValue(s, out float l) && l > 0 ? l : 1f;
-		}
+		/// <summary>Seconds a state lasts (there are no clips).</summary>
+		const float StateLength = 1f;
 
 		IEnumerable<StateMachineBehaviour> Behaviours(string s)
 		{
@@ -103,7 +94,7 @@ namespace UnityEngine
 			}
 			else if (state != null)
 			{
-				time += deltaTime / Length(state);
+				time += deltaTime / StateLength;
 			}
 			else
 			{
@@ -124,7 +115,6 @@ namespace UnityEngine
 					copies[b.behaviour] = copy = (StateMachineBehaviour)Activator.CreateInstance(b.behaviour.GetType(), true);
 				bindings.Add(new Binding { behaviour = copy, states = b.states });
 			}
-			lengths = new Dictionary<string, float>(src.lengths);
 			state = pending = null;
 			hasPending = false;
 			time = 0;

@@ -157,9 +157,8 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random rng = new System.Random();
+		static readonly System.Random rng = new System.Random();
 
-		public static void InitState(int seed) { rng = new System.Random(seed); }
 
 		/// <summary>max excluded.</summary>
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
