@@ -137,9 +137,13 @@ public class MainEntry : MonoBehaviour
 
     static void OnLoginSuccess(BaseEvent evt)
     {
-        // Both listeners are removed; the team server login that follows enters the main scene.
+        // Both listeners are removed so a later login event can't touch the loading progress
+        // again.
         LoginManager.RemoveEventListener("loginError", OnLoginError);
         LoginManager.RemoveEventListener("loginSuccess", OnLoginSuccess);
+
+        // The same step the offline branch in Start takes to complete the loading progress.
+        SceneLoadingManager.Percent = 1;
     }
 
     /// <summary>

@@ -86,6 +86,8 @@ public static class Program
 			case "":
 				return true;
 			case "quit":
+				// The engine quits by destroying every object: each script's OnDestroy runs (MainEntry closes its links).
+				EngineHost.Reset();
 				return false;
 			case "wait":
 				for (int n = (int)Math.Round(Number(path) / Step); n > 0; n--)

@@ -1,4 +1,4 @@
-// Game server part of the stand-in server: one room, login, heartbeat, cards paid with water, voice turns; the operator console pushes the rest.
+// Game server part of the stand-in server: a room per match, login, heartbeat, cards paid with water, voice turns; the operator console pushes the rest.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -13,7 +13,7 @@ namespace Server;
 static class GameServer
 {
 	const int StartWater = 5, MaxWater = 10, RoomSeconds = 180, SpeakSeconds = 5;
-	const string Help = @"console commands (sent to every player in the room):
+	const string Help = @"console commands (sent to every player in the room started last):
   path ID SPEED CELL...          NpcPath (cells = row*55+col)
   move ID SPEED                  NpcMoveCmd
   lead ID SKILL TARGET           NpcSkillLead
@@ -29,9 +29,9 @@ static class GameServer
   error CODE                     ErrorMsg (1 no card, 2 no water, 3 bad cell)
   test1 VAL, test2 VAL           TestMsgOne / TestMsgTwo (the client echoes them)";
 
-	static List<Peer> _room = new List<Peer>();
+	// The rooms in the order the matches started; the first takes game logins without a team server key.
+	static List<Room> _rooms = new List<Room> { new Room() };
 	static Stopwatch _clock = Stopwatch.StartNew();
-	static double _roomStart, _waterGap, _speakEnd;
 	static uint _nextId = 1000;
 	static List<MsgSceneObj> _towers;
 	static NPCConfig _npcConfig;
@@ -66,22 +66,35 @@ static class GameServer
 		}
 	}
 
+	/// <summary>A room for the players of a match that the team server starts.</summary>
+	public static Room NewRoom()
+	{
+		_rooms.Add(new Room());
+		return _rooms[_rooms.Count - 1];
+	}
+
 	public static void Closed(Peer peer)
 	{
-		_room.Remove(peer);
+		peer.Room?.Players.Remove(peer);
 		Program.Log("game link closed" + (peer.Name != null ? ": " + peer.Name : ""));
 	}
 
 	static void Login(Peer peer, MsgLogin login)
 	{
-		if (_room.Count == 0)
+		(Account Account, Room Room) seat;
+		if (!TeamServer.GameKeys.TryGetValue(login.key ?? "", out seat))
 		{
-			_roomStart = Now;
-			_waterGap = 3;
-			_speakEnd = 0;
+			seat = (Account.Get(login.name), _rooms[0]);
+		}
+		Room room = seat.Room;
+		if (room.Players.Count == 0)
+		{
+			room.Start = Now;
+			room.WaterGap = 3;
+			room.SpeakEnd = 0;
 		}
 		int index = 1;
-		while (_room.Exists(p => p.Index == index))
+		while (room.Players.Exists(p => p.Index == index))
 		{
 			index++;
 		}
@@ -91,12 +104,9 @@ static class GameServer
 			Program.Log("game login refused, room full: " + login.name);
 			return;
 		}
-		Account account;
-		if (!TeamServer.GameKeys.TryGetValue(login.key ?? "", out account))
-		{
-			account = Account.Get(login.name);
-		}
+		Account account = seat.Account;
 		peer.Account = account;
+		peer.Room = room;
 		peer.Name = login.name;
 		peer.Index = index;
 		peer.Hand = new List<uint>(account.Groups[account.GroupIndex]);
@@ -104,7 +114,7 @@ static class GameServer
 		peer.WaterTime = Now;
 
 		MsgLoginResult result = new MsgLoginResult { ok = true, MapId = 1001, Self = Player(peer) };
-		foreach (Peer other in _room)
+		foreach (Peer other in room.Players)
 		{
 			result.Others.Add(Player(other));
 		}
@@ -112,12 +122,12 @@ static class GameServer
 		result.Objs.AddRange(Towers());
 		peer.Send(MsgType.Login, result);
 		peer.Send(MsgType.VoiceInfo, new RetVoiceInfo { Address = "127.0.0.1:" + Program.GamePort, RoomId = 1 });
-		peer.Send(MsgType.SyncRoomTime, new MsgSyncRoomTime { Lefttime = (uint)Math.Max(0, RoomSeconds - (Now - _roomStart)) });
-		foreach (Peer other in _room)
+		peer.Send(MsgType.SyncRoomTime, new MsgSyncRoomTime { Lefttime = (uint)Math.Max(0, RoomSeconds - (Now - room.Start)) });
+		foreach (Peer other in room.Players)
 		{
 			other.Send(MsgType.AddPlayer, new MsgAddPlayer { player = Player(peer) });
 		}
-		_room.Add(peer);
+		room.Players.Add(peer);
 		Program.Log("game login: " + peer.Name + " (account " + account.Name + ") team " + index + ", deck " + account.GroupIndex);
 	}
 
@@ -167,17 +177,34 @@ static class GameServer
 		return _npcConfig.GetNpcDef(id);
 	}
 
-	// Water grows by one every _waterGap seconds up to MaxWater.
+	// Water grows by one every WaterGap seconds of the room up to MaxWater; a change is pushed to the player.
 	static void Refill(Peer peer)
 	{
-		while (peer.Water < MaxWater && Now - peer.WaterTime >= _waterGap)
+		int water = peer.Water;
+		while (peer.Water < MaxWater && Now - peer.WaterTime >= peer.Room.WaterGap)
 		{
 			peer.Water++;
-			peer.WaterTime += _waterGap;
+			peer.WaterTime += peer.Room.WaterGap;
 		}
 		if (peer.Water >= MaxWater)
 		{
 			peer.WaterTime = Now;
+		}
+		if (peer.Water != water)
+		{
+			peer.Send(MsgType.UpdateWater, new UpdtWater { Id = peer.Account.Id, NumLeft = peer.Water });
+		}
+	}
+
+	/// <summary>The server's clock (Program's timer): each player's water grows without a request.</summary>
+	public static void Tick()
+	{
+		foreach (Room room in _rooms)
+		{
+			foreach (Peer peer in room.Players)
+			{
+				Refill(peer);
+			}
 		}
 	}
 
@@ -218,7 +245,7 @@ static class GameServer
 		{
 			add.objs.Add(new MsgSceneObj { Id = _nextId++, TemplateId = (int)req.Templateid, realposx = (int)pos.x, realposz = (int)pos.y, battlepos = peer.Index, speed = (int)def.speed });
 		}
-		SendAll(MsgType.NpcAdd, add);
+		SendAll(peer.Room, MsgType.NpcAdd, add);
 		peer.Send(MsgType.RetSyncFightHero, new MsgSyncFightHero { TypeID = req.Templateid, NextID = peer.Hand[4] });
 		peer.Send(MsgType.UpdateWater, new UpdtWater { Id = peer.Account.Id, NumLeft = peer.Water });
 	}
@@ -226,21 +253,21 @@ static class GameServer
 	// One speaker at a time: a turn asked for while another runs is refused.
 	static void Speak(Peer peer)
 	{
-		if (Now < _speakEnd)
+		if (Now < peer.Room.SpeakEnd)
 		{
 			peer.Send(MsgType.ToSpeak, new RetToSpeak { RetCode = 1 });
 			Program.Log("speak refused: " + peer.Name);
 			return;
 		}
-		_speakEnd = Now + SpeakSeconds;
+		peer.Room.SpeakEnd = Now + SpeakSeconds;
 		peer.Send(MsgType.ToSpeak, new RetToSpeak { RetCode = 0, Time = SpeakSeconds });
-		SendAll(MsgType.SpeakUser, new RetSpeakUser { ID = peer.Account.Id, Name = peer.Name, NeedTm = SpeakSeconds, TotalTm = SpeakSeconds });
+		SendAll(peer.Room, MsgType.SpeakUser, new RetSpeakUser { ID = peer.Account.Id, Name = peer.Name, NeedTm = SpeakSeconds, TotalTm = SpeakSeconds });
 		Program.Log("speaks: " + peer.Name);
 	}
 
-	static void SendAll(MsgType cmd, object message = null)
+	static void SendAll(Room room, MsgType cmd, object message = null)
 	{
-		foreach (Peer peer in _room)
+		foreach (Peer peer in room.Players)
 		{
 			peer.Send(cmd, message);
 		}
@@ -251,13 +278,14 @@ static class GameServer
 		return uint.Parse(text);
 	}
 
-	// One operator console line, split into words.
+	// One operator console line, split into words; it goes to the room started last.
 	public static void Command(string[] a)
 	{
 		if (a.Length == 0)
 		{
 			return;
 		}
+		Room room = _rooms[_rooms.Count - 1];
 		switch (a[0])
 		{
 			case "help":
@@ -269,13 +297,13 @@ static class GameServer
 				{
 					path.Cells.Add(U(a[i]));
 				}
-				SendAll(MsgType.NpcPath, path);
+				SendAll(room, MsgType.NpcPath, path);
 				break;
 			case "move":
-				SendAll(MsgType.NpcMoveCmd, new MsgSceneObj { Id = U(a[1]), speed = int.Parse(a[2]) });
+				SendAll(room, MsgType.NpcMoveCmd, new MsgSceneObj { Id = U(a[1]), speed = int.Parse(a[2]) });
 				break;
 			case "lead":
-				SendAll(MsgType.NpcSkillLead, new SkillLead { Id = U(a[1]), Skill = U(a[2]), Tarid = U(a[3]) });
+				SendAll(room, MsgType.NpcSkillLead, new SkillLead { Id = U(a[1]), Skill = U(a[2]), Tarid = U(a[3]) });
 				break;
 			case "hp":
 				NpcAttack attack = new NpcAttack { Id = U(a[1]), SkillId = U(a[2]) };
@@ -283,47 +311,54 @@ static class GameServer
 				{
 					attack.list.Add(new NpcHpDec { Id = U(a[i]), HpDec = int.Parse(a[i + 1]) });
 				}
-				SendAll(MsgType.HpDecCmd, attack);
+				SendAll(room, MsgType.HpDecCmd, attack);
 				break;
 			case "kill":
-				SendAll(MsgType.KillObj, new MsgKillCellObj { Id = U(a[1]) });
+				SendAll(room, MsgType.KillObj, new MsgKillCellObj { Id = U(a[1]) });
 				break;
 			case "ball":
-				SendAll(MsgType.SkillBallSt, new SkillBall { Id = U(a[1]), Destid = U(a[2]), Type = U(a[3]), TagCellId = U(a[4]) });
+				SendAll(room, MsgType.SkillBallSt, new SkillBall { Id = U(a[1]), Destid = U(a[2]), Type = U(a[3]), TagCellId = U(a[4]) });
 				break;
 			case "launch":
-				SendAll(MsgType.SkillLaunchSt, new SkillLaunch { SkillID = U(a[1]), Start_cellx = int.Parse(a[2]), Start_cellz = int.Parse(a[3]), End_cellx = int.Parse(a[4]), End_cellz = int.Parse(a[5]), SelfBattlePos = U(a[6]) });
+				SendAll(room, MsgType.SkillLaunchSt, new SkillLaunch { SkillID = U(a[1]), Start_cellx = int.Parse(a[2]), Start_cellz = int.Parse(a[3]), End_cellx = int.Parse(a[4]), End_cellz = int.Parse(a[5]), SelfBattlePos = U(a[6]) });
 				break;
 			case "double":
-				_waterGap = 1.5;
-				SendAll(MsgType.BeginDoubleWater);
+				room.WaterGap = 1.5;
+				SendAll(room, MsgType.BeginDoubleWater);
 				break;
 			case "sudden":
-				SendAll(MsgType.SuddenlyDie);
+				SendAll(room, MsgType.SuddenlyDie);
 				break;
 			case "end":
-				SendAll(MsgType.EndRoom);
+				SendAll(room, MsgType.EndRoom);
 				break;
 			case "time":
-				SendAll(MsgType.SyncRoomTime, new MsgSyncRoomTime { Lefttime = U(a[1]) });
+				SendAll(room, MsgType.SyncRoomTime, new MsgSyncRoomTime { Lefttime = U(a[1]) });
 				break;
 			case "speak":
-				_speakEnd = Now + U(a[3]);
-				SendAll(MsgType.SpeakUser, new RetSpeakUser { ID = ulong.Parse(a[1]), Name = a[2], NeedTm = U(a[3]), TotalTm = U(a[3]) });
+				room.SpeakEnd = Now + U(a[3]);
+				SendAll(room, MsgType.SpeakUser, new RetSpeakUser { ID = ulong.Parse(a[1]), Name = a[2], NeedTm = U(a[3]), TotalTm = U(a[3]) });
 				break;
 			case "error":
-				SendAll(MsgType.ErrorMsg, new RetErrorMsg { RetCode = U(a[1]) });
+				SendAll(room, MsgType.ErrorMsg, new RetErrorMsg { RetCode = U(a[1]) });
 				break;
 			case "test1":
-				SendAll(MsgType.TestMsgOne, new MsgTestOne { Val = U(a[1]) });
+				SendAll(room, MsgType.TestMsgOne, new MsgTestOne { Val = U(a[1]) });
 				break;
 			case "test2":
-				SendAll(MsgType.TestMsgTwo, new MsgTestTwo { Val = U(a[1]) });
+				SendAll(room, MsgType.TestMsgTwo, new MsgTestTwo { Val = U(a[1]) });
 				break;
 			default:
 				Program.Log("unknown command, type help");
 				return;
 		}
-		Program.Log("sent " + a[0] + " to " + _room.Count + " player(s)");
+		Program.Log("sent " + a[0] + " to " + room.Players.Count + " player(s)");
 	}
+}
+
+/// <summary>One game room: the players of one match, seated as teams 1-6, with the room's clock, water speed and voice turn.</summary>
+class Room
+{
+	public List<Peer> Players = new List<Peer>();
+	public double Start, WaterGap, SpeakEnd;
 }

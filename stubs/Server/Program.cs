@@ -14,6 +14,8 @@ public static class Program
 	internal static readonly object Lock = new object();
 	internal static int HttpPort = 8800, TeamPort = 8801, GamePort = 8802, MatchCount = 1;
 	internal static Dictionary<string, Account> Accounts = new Dictionary<string, Account>();
+	// The game server's clock: water grows without a request (GameServer.Tick).
+	static Timer _tick;
 
 	static void Main(string[] args)
 	{
@@ -46,6 +48,13 @@ public static class Program
 		Http.Start();
 		Listen(TeamPort, TeamServer.Handle, TeamServer.Closed);
 		Listen(GamePort, GameServer.Handle, GameServer.Closed);
+		_tick = new Timer(state =>
+		{
+			lock (Lock)
+			{
+				GameServer.Tick();
+			}
+		}, null, 100, 100);
 		Log("servers on 127.0.0.1: http " + HttpPort + ", team " + TeamPort + ", game " + GamePort + ", match " + MatchCount + " (type help)");
 	}
 
@@ -141,6 +150,7 @@ class Peer
 	TcpClient _client;
 	public Account Account;
 	public string Name;
+	public Room Room;
 	public int Index;
 	public List<uint> Hand;
 	public int Water;

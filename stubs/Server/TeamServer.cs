@@ -9,8 +9,8 @@ namespace Server;
 static class TeamServer
 {
 	static List<Peer> _waiting = new List<Peer>();
-	// Game server key -> account, given out with StartGame.
-	public static Dictionary<string, Account> GameKeys = new Dictionary<string, Account>();
+	// Game server key -> account and the room of its match, given out with StartGame.
+	public static Dictionary<string, (Account Account, Room Room)> GameKeys = new Dictionary<string, (Account Account, Room Room)>();
 
 	public static void Handle(Peer peer, int cmd, MemoryStream body)
 	{
@@ -32,10 +32,11 @@ static class TeamServer
 				Program.Log("match in: " + peer.Account.Name + " (" + _waiting.Count + "/" + Program.MatchCount + ")");
 				if (_waiting.Count >= Program.MatchCount)
 				{
+					Room room = GameServer.NewRoom();
 					foreach (Peer player in _waiting)
 					{
 						string key = Program.NewKey();
-						GameKeys[key] = player.Account;
+						GameKeys[key] = (player.Account, room);
 						player.Send(TeamCmd.StartGame, new RetStartGame { Address = "127.0.0.1:" + Program.GamePort, Key = key });
 						Program.Log("start game: " + player.Account.Name);
 					}

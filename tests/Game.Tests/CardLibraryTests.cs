@@ -42,16 +42,16 @@ public class CardLibraryTests
 	/// <summary>Runs frames until the condition holds, pausing so the server's answers arrive.</summary>
 	static void Wait(Func<bool> condition, string what) => TestGame.RunUntil(condition, 30, what, 5);
 
-	static void OpenMenu(bool offline)
+	static void OpenMenu()
 	{
-		TestGame.Boot(offline, ai: false, httpPort: offline ? 8800 : TestServer.HttpPort);
+		TestGame.Boot(offline: true, ai: false);
 		Wait(() => Active("GameMainScene/Buttons/cardBtn"), "main menu");
 	}
 
 	/// <summary>Boots online, clicks the card button and waits for the hero list.</summary>
 	static void OpenLibrary()
 	{
-		OpenMenu(false);
+		TestGame.BootOnlineToMenu();
 		Program.RunLine("click GameMainScene/Buttons/cardBtn");
 		Wait(() => At(Content + "/" + Deck)?.childCount == 8, "the hero list");
 	}
@@ -157,7 +157,7 @@ public class CardLibraryTests
 	[Fact]
 	public void OfflinePanelOpensEmpty()
 	{
-		OpenMenu(true);
+		OpenMenu();
 		Program.RunLine("click GameMainScene/Buttons/cardBtn");
 		Program.RunLine("click " + Content + "/title_bg/labels/Label_1");
 		TestGame.Run(0.5f);
@@ -173,7 +173,7 @@ public class CardLibraryTests
 	[Fact]
 	public void QQPanelSavesTheCodeImageAndCopiesTheNumber()
 	{
-		OpenMenu(true);
+		OpenMenu();
 		Program.RunLine("click GameMainScene/Buttons/qqBtn");
 		const string Qq = "UI_ROOT/UI/ATTENTION_QQ_PANEL(Clone)";
 		// The device path the panel writes to (it makes the folder).

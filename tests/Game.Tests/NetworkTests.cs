@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -16,21 +17,25 @@ public class NetworkTests
 {
 	// Everything printed from the first test of this class on (the server's log and the game's Debug.Log).
 	static readonly StringWriter log = new StringWriter();
+	// Its writes lock the wrapper itself: reads take the same lock.
+	static readonly TextWriter synced = TextWriter.Synchronized(log);
 
 	static NetworkTests()
 	{
-		Console.SetOut(TextWriter.Synchronized(log));
+		Console.SetOut(synced);
 	}
 
 	static string Log
 	{
-		get { lock (log) return log.ToString(); }
+		get { lock (synced) return log.ToString(); }
 	}
 
 	[Fact]
 	public void LoginChainReachesMenuAndTeamServer_WithoutServerBootStopsHalfway()
 	{
 		TestGame.BootOnlineToMenu();
+		// The HTTP login completed the loading bar.
+		Assert.Equal(1f, SceneLoadingManager.Percent);
 		Assert.NotEqual(0UL, LoginManager.playerId);
 		Assert.Contains("http login: account " + LoginManager.Account + ", id " + LoginManager.playerId + "\n", Log);
 		Assert.Contains("http team address for " + LoginManager.Account + "\n", Log);
@@ -106,7 +111,52 @@ public class NetworkTests
 		Place(dear, cell + new Vector2(0, 1));
 		TestGame.RunUntil(() => Program.Dump("UI_ROOT/UI").Contains("\"圣水不足\""), 10, "the no-water notice", 3);
 		Assert.Contains(": error " + ErrorCode.NOENOUGHWATER + "\n", Log.Substring(from));
+
+		// The server's clock raises the water a unit every 3 s and pushes it; the refused card is played once it is enough.
+		CardInfo dearCard = dear.GetComponent<BattleCardItem>().Info;
+		int water = Global.ActorModel.WaterCon.Water;
+		TestGame.RunUntil(() => Global.ActorModel.WaterCon.Water > water, 10, "a water push", 30);
+		Stopwatch clock = Stopwatch.StartNew();
+		TestGame.RunUntil(() => Global.ActorModel.WaterCon.Water > water + 1, 10, "the next water push", 30);
+		Assert.True(Math.Abs(clock.Elapsed.TotalSeconds - 3) < 0.5, clock.Elapsed.TotalSeconds + " s");
+		TestGame.RunUntil(() => Global.ActorModel.WaterCon.Water >= dearCard.Cost, 20, "water for the dear card", 30);
+		Place(dear, cell + new Vector2(0, 1));
+		TestGame.RunUntil(() => Regex.IsMatch(Log.Substring(from), " places " + dearCard.ID + " at \\d+,\\d+, water \\d+\n"), 10, "the dear card played", 3);
 		Assert.Empty(EngineHost.Exceptions);
+
+		// Quitting destroys every object: MainEntry.OnDestroy closes the game and team links.
+		Assert.False(Program.RunLine("quit"));
+		TestGame.RunUntil(() => Log.Substring(from).Contains("game link closed") && Log.Substring(from).Contains("team link closed: " + LoginManager.Account + "\n"),
+			5, "the links closed", 3);
+	}
+
+	[Fact]
+	public void RobotsFillThePlayersMatchAndTheNextOneInRoomsOfTheirOwn()
+	{
+		FieldInfo matchCount = typeof(Server.Program).GetField("MatchCount", BindingFlags.NonPublic | BindingFlags.Static);
+		FieldInfo robots = typeof(RobotManager).GetField("curRobotCount", BindingFlags.NonPublic | BindingFlags.Instance);
+		TestGame.BootOnlineToMenu();
+		matchCount.SetValue(null, 6);
+		try
+		{
+			int from = Log.Length;
+			Program.RunLine("click GameMainScene/LoginBG/LoginBtn");
+			TestGame.RunUntil(() => Log.Substring(from).Contains("match in: " + LoginManager.Account + " (1/6)"), 30, "the player queued", 3);
+			// Eleven robots: five join the player's match, six the next one; then no more are made.
+			int first = (int)robots.GetValue(RobotManager.Instance);
+			Program.RunLine("robots");
+			TestGame.RunUntil(() => (int)robots.GetValue(RobotManager.Instance) == first + 11, 5, "eleven robots");
+			robots.SetValue(RobotManager.Instance, 300);
+			TestGame.RunUntil(() => StageManager.CurrentScene is OnlineBattleStage && Program.Find("UI_ROOT/UI/UIBattleStart(Clone)") != null
+				&& Regex.Matches(Log.Substring(from), "game login: Robot_").Count == 11, 30, "the online battle and the robots' game logins", 3);
+			TestGame.RunUntil(() => Regex.Matches(Program.Dump("UI_ROOT/UI/BattleUnitUI"), "\"Robot_\\d+\"").Count == 5, 10, "the five robots' towers named", 3);
+			Assert.DoesNotContain("refused", Log.Substring(from));
+			Assert.Empty(EngineHost.Exceptions);
+		}
+		finally
+		{
+			matchCount.SetValue(null, 1);
+		}
 	}
 
 	static byte[] Frame<T>(MsgType cmd, T body)

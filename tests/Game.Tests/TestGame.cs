@@ -57,8 +57,10 @@ public static class TestGame
 	public static void BootOnlineToMenu()
 	{
 		Boot(offline: false, ai: false, httpPort: TestServer.HttpPort);
+		// The main scene is entered by the full loading bar and again by the team login (its Login listener then gone).
 		RunUntil(() => Program.Find("GameMainScene/LoginBG/LoginBtn") != null && Program.Find("LoadingRoot") == null
-			&& TeamSocketManager.Instance.IsConnected, 20, "main menu", 3);
+			&& TeamSocketManager.Instance.IsConnected && !TeamSocketManager.Instance.HasEventListener(((int)usercmd.TeamCmd.Login).ToString()),
+			20, "main menu", 3);
 		// The loading screen is hidden twice (0.5 s and 1 s after the load): a click on login between the two has the
 		// second hide stop the battle's loading screen, and the battle never starts.
 		Run(1);
