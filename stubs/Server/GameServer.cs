@@ -69,8 +69,9 @@ static class GameServer
 	/// <summary>A room for the players of a match that the team server starts.</summary>
 	public static Room NewRoom()
 	{
-		_rooms.Add(new Room());
-		return _rooms[_rooms.Count - 1];
+		Room room = new Room();
+		_rooms.Add(room);
+		return room;
 	}
 
 	public static void Closed(Peer peer)
