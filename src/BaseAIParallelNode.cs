@@ -15,10 +15,10 @@ public class BaseAIParallelNode : BaseAINode
         foreach (BaseAINode node in _children)
         {
             // The && short-circuits, so after the first failure the remaining children are not
-            // entered at all; shared data is not passed on.
-            success = success && node.Enter();
+            // entered at all.
+            success = success && node.Enter(shareData);
         }
-        return success;
+        return success && base.Enter(shareData);
     }
 
     public override bool Update()

@@ -61,7 +61,8 @@ public class BaseRenderUnit : BaseMapUnit {
 			for (int i = 0; i < _renderCount; i++) {
 				Renderer render = _renderers[i];
 				render.sortingLayerName = _sortingLayerName;
-				render.sortingOrder = _sortingOrder;
+				// A height set before the model loaded keeps its fixed order.
+				render.sortingOrder = _height > 0 ? _height : _sortingOrder;
 			}
 		}
 	}

@@ -102,6 +102,7 @@ public class BattleCardUI:IBattleUI
 		if (cardList != null) {
 			foreach(BattleCardItem item in cardList)GameObject.Destroy(item.gameObject);
 			cardList.Clear ();
+			if (nextCard != null) GameObject.Destroy(nextCard.gameObject);
 		}
 
 

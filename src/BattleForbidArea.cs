@@ -85,6 +85,7 @@ public class BattleForbidArea
         //卸载资源
         LoaderManager.Unload(_url, OnLoadComplete);
 
+        _model.RemoveEventListener(BaseEvent.UPDATE, OnAreaUpdate);
         _model = null;
         _areaUIDic.Clear();
     }
@@ -98,7 +99,8 @@ public class BattleForbidArea
     private void OnAreaUpdate(BaseEvent evt)
     {
         Rect rect = (Rect)evt.EventObj;
-        // Throws if an update arrives before the prefab load has filled the dictionary.
+        // Before the prefab has loaded there is nothing to update: OnLoadComplete builds the current areas.
+        if (_prefab == null) return;
         RectTransform rectTransform = _areaUIDic[rect];
         UnityEngine.Object.Destroy(rectTransform.gameObject);
         _areaUIDic.Remove(rect);

@@ -175,9 +175,15 @@ public class BattlePlayerModel : EventDispatcher
         // effect onto it.
         Vector3 v = Camera.main.ScreenToWorldPoint(rect.position);
 
+        SceneEffect flying = effect;
         effect.Container.transform.DOMove(v, 1).OnComplete(() =>
         {
-            effect.Dispose();
+            // A later tower death has already disposed this effect and put its own in the field.
+            if (effect == flying)
+            {
+                effect.Dispose();
+                effect = null;
+            }
         });
     }
 }

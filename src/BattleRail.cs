@@ -44,8 +44,8 @@ public class BattleRail
 		_rightRailList = new List<GameObject>();
 		_dirEffectList = new List<UIDirectionEffect>();
 		_url = AssetPathUtil.GetOtherModel("Rail");
-		// Rails are spawned only when the prefab finishes loading; if a side opens first, its
-		// rails are added later and stay visible.
+		// Rails are spawned only when the prefab finishes loading; a side that opens first gets
+		// none.
 		LoaderManager.Load(_url, EnumResouceType.GAMEOBJECT, OnRailLoadComplete);
 	}
 
@@ -188,27 +188,33 @@ public class BattleRail
 	private void OnRailLoadComplete(object prefab)
 	{
 		// Four rails per side are stacked along y at 4, 12, 20 and 28 grids, with an 8-grid step
-		// starting at a 4-grid offset.
+		// starting at a 4-grid offset. A side that has already opened gets none.
 		for (int i = 0; i < 4; i++)
 		{
-			GameObject gameObject = GameObjectUtil.AddChild(_parent.gameObject, (GameObject)prefab);
-			SpriteRenderer component = gameObject.GetComponent<SpriteRenderer>();
-			component.sortingLayerName = LayerUtil.SORTING_LAYER_UNIT_BOTTOM;
-			// Only the left rails get this very low order, so they draw below everything else on
-			// the same sorting layer.
-			component.sortingOrder = -30000;
+			if (_leftBridgeGrids.Count > 0)
+			{
+				GameObject gameObject = GameObjectUtil.AddChild(_parent.gameObject, (GameObject)prefab);
+				SpriteRenderer component = gameObject.GetComponent<SpriteRenderer>();
+				component.sortingLayerName = LayerUtil.SORTING_LAYER_UNIT_BOTTOM;
+				// Only the left rails get this very low order, so they draw below everything else on
+				// the same sorting layer.
+				component.sortingOrder = -30000;
 
-			Transform component2 = gameObject.GetComponent<Transform>();
-			component2.localScale = new Vector3(100f, 100f, 1f);
-			component2.localPosition = new Vector2(_leftBridgeGrids[1].x * MapUtil.GRID_SIZE, i * 8 * MapUtil.GRID_SIZE + 4 * MapUtil.GRID_SIZE);
-			_leftRailList.Add(gameObject);
-			GameObject gameObject2 = GameObjectUtil.AddChild(_parent.gameObject, (GameObject)prefab);
-			SpriteRenderer component3 = gameObject2.GetComponent<SpriteRenderer>();
-			component3.sortingLayerName = LayerUtil.SORTING_LAYER_UNIT_BOTTOM;
-			Transform component4 = gameObject2.GetComponent<Transform>();
-			component4.localScale = new Vector3(100f, 100f, 1f);
-			component4.localPosition = new Vector2(_rightBridgeGrids[1].x * MapUtil.GRID_SIZE, i * 8 * MapUtil.GRID_SIZE + 4 * MapUtil.GRID_SIZE);
-			_rightRailList.Add(gameObject2);
+				Transform component2 = gameObject.GetComponent<Transform>();
+				component2.localScale = new Vector3(100f, 100f, 1f);
+				component2.localPosition = new Vector2(_leftBridgeGrids[1].x * MapUtil.GRID_SIZE, i * 8 * MapUtil.GRID_SIZE + 4 * MapUtil.GRID_SIZE);
+				_leftRailList.Add(gameObject);
+			}
+			if (_rightBridgeGrids.Count > 0)
+			{
+				GameObject gameObject2 = GameObjectUtil.AddChild(_parent.gameObject, (GameObject)prefab);
+				SpriteRenderer component3 = gameObject2.GetComponent<SpriteRenderer>();
+				component3.sortingLayerName = LayerUtil.SORTING_LAYER_UNIT_BOTTOM;
+				Transform component4 = gameObject2.GetComponent<Transform>();
+				component4.localScale = new Vector3(100f, 100f, 1f);
+				component4.localPosition = new Vector2(_rightBridgeGrids[1].x * MapUtil.GRID_SIZE, i * 8 * MapUtil.GRID_SIZE + 4 * MapUtil.GRID_SIZE);
+				_rightRailList.Add(gameObject2);
+			}
 		}
 	}
 }

@@ -114,9 +114,8 @@ public class BattleStage : BaseStage {
         Global.ActorModel.Dispose ();
         map.Dispose ();
         if(_forbidArea != null)_forbidArea.Dispose ();
-        // _forbidModel is created in SetUpMap; if Hide runs before Show, this line is reached
-        // while it is still null.
-        _forbidModel.Dispose ();
+        // _forbidModel is created in SetUpMap, so it is still null if Hide runs before Show.
+        if(_forbidModel != null)_forbidModel.Dispose ();
         if(_rail != null)_rail.Dispose ();
     }
 
@@ -273,9 +272,9 @@ public class BattleStage : BaseStage {
             _upTeamScoreAddUI.Show ();
         } 
 
-        // The game ends when a side reaches 9 points, which is 3 battlefields at 3 points each. An
-        // exact == check would miss a total that skips past 9.
-        if(TeamModel.Instance.UpTeamTotalScore == 9 || TeamModel.Instance.DownTeamTotalScore == 9) {
+        // The game ends when a side reaches 9 points, which is 3 battlefields at 3 points each, or
+        // a total that skips past 9.
+        if(TeamModel.Instance.UpTeamTotalScore >= 9 || TeamModel.Instance.DownTeamTotalScore >= 9) {
             _battleIsOver = true;
             if(TeamModel.Instance.IsUpTeam(npc.Info.teamID)) {
                 // The result panel waits for the scoring team's popup to finish.

@@ -33,11 +33,11 @@ public class Bullet : BaseRenderUnit
 		if (_info.abilityDef.bulletType == PathType.PARABOLA)
 		{
 			ParabolaPath2 parabolaPath = new ParabolaPath2();
-			// Only an air owner passes its height, so the arc starts raised; this branch
-			// dereferences the target without a null check.
+			// Only an air owner passes its height, so the arc starts raised, toward the target or,
+			// with none, the target position.
 			if (_info.ownerDef != null && _info.ownerDef.type == NPCType.AIR_ENEMY)
 			{
-				parabolaPath.Start(_info.bornPos, _info.taret.Position, _info.abilityDef.bulletSpeed, _info.abilityDef.bulletGravity, _info.height);
+				parabolaPath.Start(_info.bornPos, _info.taret != null ? _info.taret.Position : _info.targetPos, _info.abilityDef.bulletSpeed, _info.abilityDef.bulletGravity, _info.height);
 			}
 			else if (_info.taret != null)
 			{

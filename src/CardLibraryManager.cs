@@ -94,7 +94,8 @@ public class CardLibraryManager
 
     /// <summary>
     /// Mean card cost of a group to one decimal; for example, costs 3, 4 and 4 give 11/3, shown as
-    /// "3.7". Every id must be in allDict, and an empty group divides 0 by 0, which gives NaN.
+    /// "3.7". An id not in allDict, such as an empty slot (0), adds nothing, and an empty group
+    /// divides 0 by 0, which gives NaN.
     /// </summary>
     public static string GetGroupCardsPerWater(uint groupIndex)
     {
@@ -104,7 +105,7 @@ public class CardLibraryManager
         foreach (uint id in infoList)
         {
             CardInfo info = GetCardInfo(id);
-            totalCost += info.Cost;
+            if (info != null) totalCost += info.Cost;
         }
 
         return (totalCost / infoList.Count).ToString("0.0");

@@ -98,10 +98,10 @@ public class NPCDef
         abilityIDList = new List<uint>();
         string abilityID = buf.ReadUTFByte(32);
         // Ability IDs are parsed only for records with a non-zero ID. Each comma-separated part
-        // must be a number, so for such a record an empty field throws FormatException.
+        // must be a number; an empty field gives an empty list.
         if (id > 0)
         {
-            string[] abilityIDArr = abilityID.Split(',');
+            string[] abilityIDArr = abilityID.Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
             foreach (string abilityIDStr in abilityIDArr)
             {
                 abilityIDList.Add(uint.Parse(abilityIDStr));
@@ -118,8 +118,8 @@ public class NPCDef
         soldierInterval = buf.ReadFloat();
         propDict.Add(1, new NpcShowInfo(1, hp.ToString(), "生命值"));
         // Damage per second is damage divided by attackInterval, truncated to a whole number. For
-        // example, 100 damage at a 1.5 interval shows 66.
-        propDict.Add(2, new NpcShowInfo(2, ((uint)((float)this.damage / attackInterval)).ToString(), "每秒伤害"));
+        // example, 100 damage at a 1.5 interval shows 66; a zero interval shows 0.
+        propDict.Add(2, new NpcShowInfo(2, (attackInterval > 0 ? (uint)((float)this.damage / attackInterval) : 0).ToString(), "每秒伤害"));
         propDict.Add(3, new NpcShowInfo(3, this.damage.ToString(), "伤害"));
         propDict.Add(4, new NpcShowInfo(4, this.towerDamage.ToString(), "对皇家塔伤害"));
         propDict.Add(5, new NpcShowInfo(5, soldierLevel.ToString(), "召唤兵种等级"));

@@ -8,6 +8,6 @@ public class Debuger
     {
     }
 
-    public static void LogError( string str ){ if( Global.IsDebug ) UnityEngine.Debug.Log(str); }
+    public static void LogError( string str ){ if( Global.IsDebug ) UnityEngine.Debug.LogError(str); }
     public static void Log( string str ){ if( Global.IsDebug ) UnityEngine.Debug.Log(str); }
 }

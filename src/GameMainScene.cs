@@ -110,8 +110,8 @@ public class GameMainScene:MonoBehaviour
 		}
 	}
 
-	void OnDistory()
+	void OnDestroy()
 	{
-
+		GlobalEventDispatcher.RemoveEventListener(BaseEvent.DEBUG, onDebug);
 	}
 }

@@ -31,8 +31,8 @@ public class LanguageManager
             Type languageType = config.GetType();
 
             // The property name is the enum name; for example, SystemLanguage.Chinese looks for a
-            // property named Chinese.
-            PropertyInfo property = languageType.GetProperty(currLanguage.ToString());
+            // property named Chinese. ChineseTraditional reads the TChinese column.
+            PropertyInfo property = languageType.GetProperty(currLanguage == SystemLanguage.ChineseTraditional ? "TChinese" : currLanguage.ToString());
 
             if (property == null)
             {
@@ -63,7 +63,7 @@ public class LanguageManager
         {
             Type languageType = config.GetType();
 
-            PropertyInfo property = languageType.GetProperty(currLanguage.ToString());
+            PropertyInfo property = languageType.GetProperty(currLanguage == SystemLanguage.ChineseTraditional ? "TChinese" : currLanguage.ToString());
 
             if (property == null)
             {

@@ -102,6 +102,7 @@ public class LoginManager
 		{
 			_isRequesting = false;
 			DebugConsole.Instance.Log("Request Login fail... error is: " + www.error);
+			DispatchEvent(new LoginEvent("loginError", "登录失败"));
 		}
 		else if(www.isDone)
 		{	
@@ -152,6 +153,7 @@ public class LoginManager
 		{
 			_isRequesting = false;
 			DebugConsole.Instance.Log("Request Team Server Address fail... error is: " + www.error);
+			DispatchEvent(new LoginEvent("loginError", "服务器地址获取失败"));
 		}
 		else if(www.isDone)
 		{	

@@ -35,9 +35,9 @@ public class ModuleManager{ 	public ModuleManager()
 		{
 				AppModule module;
 
-				// A stored module is reused while it is alive; only a missing entry, or one that
-				// compares equal to null as a destroyed Unity component does, is replaced by the
-				// new object's AppModule.
+				// A stored module is reused while it is alive, and the new object is destroyed; only a
+				// missing entry, or one that compares equal to null as a destroyed Unity component
+				// does, is replaced by the new object's AppModule.
 				if (moduleDictionary.ContainsKey (type)) {
 						
 						module =  moduleDictionary[type] ;
@@ -47,6 +47,10 @@ public class ModuleManager{ 	public ModuleManager()
 							moduleDictionary.Remove(type);
 							module = go.GetComponent<AppModule>();
 							moduleDictionary.Add(type,module);
+						}
+						else
+						{
+							GameObject.Destroy(go);
 						}
                 } else {
                         module = go.GetComponent<AppModule>();

@@ -32,14 +32,15 @@ public class MoveAction : BaseAction {
 	public override void Update() {
 		float movedDis = Vector2.Distance(_npc.Position, _lastPos);
 		float targetDis = Vector2.Distance(_currentTargetPos, _lastPos);
-		// Passed the current waypoint since the last frame: snap to it if it is the last one, else
-		// move on.
+		// Farther from the previous waypoint (or the start) than the current one is: passed it. Snap
+		// to it if it is the last one, else move on.
 		if (movedDis > targetDis) {
 			if (_currentTargetPosIndex == _path.Count - 1) {
 				_npc.Position = MapUtil.GetPixcelPos((int) (_path[_currentTargetPosIndex].x), (int) (_path[_currentTargetPosIndex].y));
 				_state = EnumActionState.Complete;
 				return;
 			}
+			_lastPos = _currentTargetPos;
 			_currentTargetPosIndex++;
 		}
 
@@ -66,6 +67,7 @@ public class MoveAction : BaseAction {
 			float j = speed - distan;
 			_npc.Position = MapUtil.GetPixcelPos((int) (_path[_currentTargetPosIndex].x), (int) (_path[_currentTargetPosIndex].y));
 			if (_currentTargetPosIndex < _path.Count - 1) {
+				_lastPos = _currentTargetPos;
 				_currentTargetPosIndex++;
 				_currentTargetPos = MapUtil.GetPixcelPos((int) (_path[_currentTargetPosIndex].x), (int) (_path[_currentTargetPosIndex].y));
 				Vector2 dir = _currentTargetPos - _npc.Position;

@@ -244,9 +244,9 @@ public class MyCardPanel : AppModule
         {
             usercmd.StReqAddHeroToGroup cmd = new usercmd.StReqAddHeroToGroup();
             cmd.Group = groupIndex;
-            // The card being dropped is the one shown in the detail panel when Use was pressed.
-            cmd.SrcTypeID = detailCard.Info.ID; //舍弃的卡
-            cmd.DstTypeID = item.Info.ID; //被添加的卡;
+            // The clicked deck card is dropped for the one shown in the detail panel when Use was pressed.
+            cmd.SrcTypeID = item.Info.ID; //舍弃的卡
+            cmd.DstTypeID = detailCard.Info.ID; //被添加的卡;
             TeamSocketManager.Send(usercmd.TeamCmd.ReqAddHeroToGroup, cmd);
             if (Global.IsDebug) Debug.Log("交换卡牌：" + groupIndex + " " + cmd.SrcTypeID + " " + cmd.DstTypeID);
         }
@@ -302,7 +302,7 @@ public class MyCardPanel : AppModule
 
     /// <summary>
     /// Existing items are reused by position, so the group list must not be longer than
-    /// groupCardItemList.
+    /// groupCardItemList. An empty slot leaves its item as it is.
     /// </summary>
     void RefreshGroupCards()
     {
@@ -310,6 +310,7 @@ public class MyCardPanel : AppModule
         for (int i = 0; i < grpIds.Count; i++)
         {
             CardInfo info = CardLibraryManager.GetCardInfo(grpIds[i]);
+            if (info == null) continue;
             info.index = (uint)i;
             CardItem item = groupCardItemList[i];
             item.Info = info;
@@ -318,14 +319,25 @@ public class MyCardPanel : AppModule
 
     void RefreshAllCards()
     {
-        // Items are reused by position; if the library grows past the number of items, indexing
-        // throws, and extra items keep their old card.
+        // Items are reused by position; a longer library gets new items and a shorter one drops
+        // the extra items.
         List<uint> cards = CardLibraryManager.GetAllListExceptGroup(groupIndex);
         for (int i = 0; i < cards.Count; i++)
         {
             CardInfo info = CardLibraryManager.GetCardInfo(cards[i]);
+            if (i == allCardItemList.Count)
+            {
+                CardItem added = BattleCardsFactory.CreateLibraryCard();
+                added.transform.SetParent(AllCardContainer, false);
+                allCardItemList.Add(added);
+            }
             CardItem item = allCardItemList[i];
             item.Info = info;
+        }
+        while (allCardItemList.Count > cards.Count)
+        {
+            Destroy(allCardItemList[cards.Count].gameObject);
+            allCardItemList.RemoveAt(cards.Count);
         }
     }
 

@@ -231,6 +231,7 @@ public class NPCManager
             _teamNPCIDDic.Remove(data.Id);
             if (npc is Tower)
             {
+                _teamTowerDic[npc.Info.teamID].Remove(npc);
                 DispatchEvent(new NPCEvent(NPCEvent.ENEMY_TOWER_DEAD, npc));
             }
             npc.Dead();
@@ -507,6 +508,7 @@ public class NPCManager
             // This value is never used below.
             int teamID = TeamModel.Instance.GetOppositeTeamID(npc.Info.teamID);
             List<NPC> TowerList = _teamTowerDic[npc.Info.teamID];
+            _teamNPCDic[npc.Info.teamID].Remove(npc);
             if (TowerList.Contains(npc))
             {
                 TowerList.Remove(npc);
@@ -519,9 +521,10 @@ public class NPCManager
                     {
                         otherNPC.PlayDeadEffect();
                         otherNPC.Dispose();
-                        // Removing from _npcList while iterating TowerList is fine, since these
-                        // are separate lists.
+                        // Removing from _npcList and the team list while iterating TowerList is
+                        // fine, since these are separate lists.
                         _npcList.Remove(otherNPC);
+                        _teamNPCDic[otherNPC.Info.teamID].Remove(otherNPC);
                     }
                     TowerList.Clear();
                 }
@@ -572,7 +575,7 @@ public class NPCManager
         _teamTowerDic.Clear();
         _teamNPCIDDic.Clear();
 
-        // The player-add listener on TeamModel is not removed here.
+        TeamModel.Instance.RemoveEventListener(TeamEvent.PLAYER_ADD, OnPlayerAdd);
         RemoveAllEventListener();
         _mapRoot = null;
         _unitUIRoot = null;

@@ -98,6 +98,7 @@ public class OnlineBattleStage : BattleStage {
     }
 
     public override void Dispose () {
+        SocketManager.RemoveCmdListener (usercmd.MsgType.SuddenlyDie, OnStartSuddenlyDie);
         if (_startUI != null) {
             _startUI.Dispose ();
         }

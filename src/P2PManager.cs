@@ -32,6 +32,7 @@ public class P2PManager : SingletonBase<P2PManager>
             try
             {
                 mUdp = new UdpClient(mPort);
+                mUdp.EnableBroadcast = true;
             }
             catch (Exception)
             {
@@ -58,7 +59,7 @@ public class P2PManager : SingletonBase<P2PManager>
     public void StartListen()
     {
         Debuger.Log("StartListen...");
-        mUdp.BeginReceive(OnRecv, null);
+        mUdp.BeginReceive(OnRecv, mUdp);
     }
 
     public void StopListen()
@@ -79,14 +80,30 @@ public class P2PManager : SingletonBase<P2PManager>
     private void OnRecv(IAsyncResult ar)
     {
         IPEndPoint ep = new IPEndPoint(IPAddress.Any, 0);
-        if (mUdp != null)
+        // The socket this receive was started on: StopListen or a new Init may have closed it.
+        UdpClient udp = (UdpClient)ar.AsyncState;
+        try
         {
-            byte[] data = mUdp.EndReceive(ar, ref ep);
+            byte[] data = udp.EndReceive(ar, ref ep);
 
             P2PMessageManager.Instance.RecieveMessage(data, ep);
+        }
+        catch (SocketException)
+        {
+            // A peer's port was unreachable, or the socket was closed: received again below while open.
+        }
+        catch (ObjectDisposedException)
+        {
+            return;
+        }
 
-            //重新开启接收
-            mUdp.BeginReceive(OnRecv, null);
+        //重新开启接收
+        try
+        {
+            udp.BeginReceive(OnRecv, udp);
+        }
+        catch (ObjectDisposedException)
+        {
         }
     }
 

@@ -141,8 +141,9 @@ public class PlayerAIController
         // call after Stop.
         PlayerAI ai = _playerAIDic[teamID];
         _playerAIDic.Remove(ai.TeamID);
-        // The removed AI is dropped from the update list without Dispose being called on it.
+        // The removed AI is dropped from the update list and disposed.
         _aiList.Remove(ai);
+        ai.Dispose();
     }
     #endregion
 

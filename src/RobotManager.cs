@@ -44,9 +44,9 @@ public class RobotManager: SingletonBase<RobotManager>
 			accountDic.Add (account, model);
 		    curRobotCount ++;
 		    MainEntry.Instance.StartCoroutine (StartRobotItem (model));
-		    SetTimeout.Start(CreateRobot, gapTime, true);
 		}
-		
+		// A repeated account is skipped and another is tried on the next tick.
+		SetTimeout.Start(CreateRobot, gapTime, true);
 	}
 
 	System.Collections.IEnumerator StartRobotItem(RobotModel model)

@@ -74,13 +74,14 @@ public class SceneLoadingManager
         )
     {
         index = 0;
+        _percent = 0;                   // 上次加载留下的进度归0
         _list = list;                   //场景loading 场景和loadingUI 是不同的，场景loading拥有loading的manager
         _action = action;
         _isDependList = isDependList;
         component.Reset();              //进度条归0
         Show();                         //显示loading UI
 
-        // With isDependList false nothing is loaded and Percent stays unchanged, so the bar
+        // With isDependList false nothing is loaded and Percent stays at 0, so the bar
         // completes only if Percent is set to 1 from outside.
         if (_isDependList)
         {

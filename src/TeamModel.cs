@@ -196,7 +196,7 @@ public class TeamModel : EventDispatcher {
                                 }
                             }
                         }
-                    } else if (MapUtil.IsNeighbourBattle (battleList [m], i)) {
+                    } else if (MapUtil.IsNeighbourBattle (battleList [m], i) && !battleList.Contains (i)) {
                         battleList.Add (i);
                         if (IsUpTeam (key)) {
                             teamList.Add (_downTeamList[i]);
@@ -207,7 +207,7 @@ public class TeamModel : EventDispatcher {
                 }
             }
 
-            if(key == MyTeamID && teamList.IndexOf (index) > -1) {
+            if(key == MyTeamID && battleList.IndexOf (index) > -1) {
                 // Tells the local player when their team can now join other battlefields.
                 PopManager.ShowSimpleItem ("可加入其他战场\n帮助队友继续战斗", POP_TYPE.normal, 3);
             }

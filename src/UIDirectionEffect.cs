@@ -54,9 +54,8 @@ public class UIDirectionEffect: UIContainer
         if (!isRight)
         {
             _currSpee = -_SPEED;
-            // Sets the raw quaternion fields to flip the graphic horizontally for the left
-            // direction.
-            _container.transform.localRotation = new Quaternion(0, 180, 0, _container.transform.localRotation.w);
+            // Turns the graphic 180 degrees about y to flip it horizontally for the left direction.
+            _container.transform.localRotation = Quaternion.Euler(0, 180, 0);
         }
         else
         {

@@ -51,7 +51,7 @@ public class UIPlayerJoinState
 
         _parent = null;
         TeamSocketManager.RemoveCmdListener(TeamCmd.MathNumMsg, OnMatchStateResponse);
-        // _mainUI is not destroyed here.
+        if (_mainUI != null) GameObject.Destroy(_mainUI);
         SetInterval.Clear(RequestMatchState);
     }
 

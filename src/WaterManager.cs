@@ -56,7 +56,7 @@ public class WaterManager
         }
 
         _water -= n;
-        op = 1f - (n / 10);
+        op = _water / 10f;
         return true;
     }
 }

@@ -72,22 +72,22 @@ static class TeamServer
 				Program.Log("group " + peer.Account.GroupIndex + " chosen by " + peer.Account.Name);
 				break;
 			case TeamCmd.ReqAddHeroToGroup:
-				// The library card (Src) takes the slot of the clicked deck card (Dst).
+				// The added card (Dst) takes the slot of the dropped deck card (Src).
 				StReqAddHeroToGroup req = Serializer.Deserialize<StReqAddHeroToGroup>(body);
-				StAckAddHeroToGroup ack = new StAckAddHeroToGroup { Ret = 1, Group = req.Group, TypeID = req.SrcTypeID };
+				StAckAddHeroToGroup ack = new StAckAddHeroToGroup { Ret = 1, Group = req.Group, TypeID = req.DstTypeID };
 				if (req.Group < 3)
 				{
 					List<uint> cards = peer.Account.Groups[req.Group];
-					int slot = cards.IndexOf(req.DstTypeID);
-					if (slot >= 0 && Account.Owned.Contains(req.SrcTypeID) && !cards.Contains(req.SrcTypeID))
+					int slot = cards.IndexOf(req.SrcTypeID);
+					if (slot >= 0 && Account.Owned.Contains(req.DstTypeID) && !cards.Contains(req.DstTypeID))
 					{
-						cards[slot] = req.SrcTypeID;
+						cards[slot] = req.DstTypeID;
 						ack.Ret = 0;
 						ack.Grid = (uint)slot + 1;
 					}
 				}
 				peer.Send(TeamCmd.RetHeroGroup, ack);
-				Program.Log("card " + req.SrcTypeID + " for " + req.DstTypeID + " in group " + req.Group + ": " + (ack.Ret == 0 ? "done" : "refused"));
+				Program.Log("card " + req.DstTypeID + " for " + req.SrcTypeID + " in group " + req.Group + ": " + (ack.Ret == 0 ? "done" : "refused"));
 				break;
 		}
 	}

@@ -77,6 +77,8 @@ namespace UnityEngine
 			return Axis(0, 1, 0, e.y) * Axis(1, 0, 0, e.x) * Axis(0, 0, 1, e.z);
 		}
 
+		public static Quaternion Euler(float x, float y, float z) { return Euler(new Vector3(x, y, z)); }
+
 		static Quaternion Axis(float ax, float ay, float az, float deg)
 		{
 			double h = deg * Math.PI / 360.0;

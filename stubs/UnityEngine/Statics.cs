@@ -41,6 +41,7 @@ namespace UnityEngine
 	{
 		Chinese,
 		English,
+		ChineseTraditional,
 	}
 
 	/// <summary>Prints to the console (thread-safe).</summary>

@@ -168,6 +168,86 @@ public class BattleTests
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
+	/// <summary>A tower of the up side: the main one (77701) or a side one, on a lane.</summary>
+	static NPC UpTower(int lane, bool main)
+	{
+		return Units().First(u => u is Tower && TeamModel.Instance.IsUpTeam(u.Info.teamID)
+			&& MapUtil.GetBattleIndex((int)u.GridPos.x) == lane && (u.Definition.id == 77701) == main);
+	}
+
+	[Fact]
+	public void OfflineBattle_TurningPathRailLoadedAfterItsSideOpenedAndScorePastNine()
+	{
+		StartBattle(ai: false);
+
+		// A path up one cell and back to the start is walked at the unit's speed, with no jump at the turn.
+		Program.RunLine("down " + Card);
+		Program.RunLine("tap MAP_ROOT/Map 360 325");
+		NPC unit = Units().First(u => !(u is Tower));
+		Vector2 start = MapUtil.GetPixcelPos(10, 5);
+		unit.Position = start;
+		unit.Info.speed = 120;
+		MoveAction move = new MoveAction(unit);
+		move.Init(new List<Vector2> { new Vector2(10, 6), new Vector2(10, 5) });
+		move.Start();
+		float step = unit.Info.speed * Time.deltaTime;
+		int updates = 0;
+		while (move.GetState() != EnumActionState.Complete && updates++ < 100)
+		{
+			Vector2 before = unit.Position;
+			move.Update();
+			Assert.True(Vector2.Distance(before, unit.Position) <= step + 0.01f, "jumped at update " + updates);
+		}
+		Assert.Equal(start, unit.Position);
+
+		// A rail prefab that loads after its side opened: the other side's four rails only.
+		Transform objects = GameObject.Find("Objects").transform;
+		Func<int> rails = () => Enumerable.Range(0, objects.childCount).Count(i => objects.GetChild(i).name == "Rail(Clone)");
+		int railsBefore = rails();
+		BattleRail rail = new BattleRail(objects);
+		rail.Open(UpTower(0, true));
+		TestGame.Run(0.1f);
+		Assert.Empty(EngineHost.Exceptions);
+		Assert.Equal(railsBefore + 4, rails());
+
+		// Main towers fall on lanes 0 and 1: each team reaches each battlefield once.
+		UpTower(0, true).BeDamaged(100000);
+		UpTower(1, true).BeDamaged(100000);
+		for (int team = 1; team <= 6; team++)
+			Assert.Equal(TeamModel.Instance.GetThroughBattle(team).Distinct(), TeamModel.Instance.GetThroughBattle(team));
+
+		// Down lane 0 took a side tower after its main one (4) and lane 2 one (1): 8. The last main tower brings 10.
+		List<int> down = TeamModel.Instance.DownTeamList;
+		TeamModel.Instance.AddScore(down[0], 1);
+		TeamModel.Instance.AddScore(down[2], 1);
+		Assert.Equal(8, TeamModel.Instance.DownTeamTotalScore);
+		UpTower(2, true).BeDamaged(100000);
+		Assert.Equal(10, TeamModel.Instance.DownTeamTotalScore);
+		TestGame.RunUntil(() => Program.Find("UI_ROOT/UI/BattleResultPanel(Clone)") != null, 10, "the result panel");
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	class Leaf : BaseAINode
+	{
+		public override bool Update() { return true; }
+	}
+
+	[Fact]
+	public void AIParallelNodeInASequenceEntersItsChildrenWithTheSharedData()
+	{
+		BaseAISequence sequence = new BaseAISequence();
+		BaseAIParallelNode parallel = new BaseAIParallelNode();
+		Leaf a = new Leaf(), b = new Leaf();
+		parallel.AddChild(a);
+		parallel.AddChild(b);
+		sequence.AddChild(parallel);
+		object data = new object();
+		Assert.True(sequence.Enter(data));
+		Assert.Equal(EnumAIRunState.Excuting, parallel.GetRunState());
+		Assert.Same(data, a.ShareData);
+		Assert.Same(data, b.ShareData);
+	}
+
 	[Fact]
 	public void AStar_PathsAroundBlockedCellsThroughAnOpenedBridgeAndNoneWhenWalledOff()
 	{

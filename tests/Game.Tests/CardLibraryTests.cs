@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
@@ -114,6 +115,38 @@ public class CardLibraryTests
 		Wait(() => At(Content + "/" + Deck)?.childCount == 8, "the hero list again");
 		Assert.True(Tab(k));
 		Assert.Equal(expected, Ids(Deck));
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void ADeckWithAnEmptySlotShowsItsCardsAndTheLongerLibrary()
+	{
+		TestGame.BootOnlineToMenu();
+		// The server's copy of the next group loses its last card.
+		object account = ((System.Collections.IDictionary)typeof(Server.Program).GetField("Accounts", BindingFlags.NonPublic | BindingFlags.Static)
+			.GetValue(null))[LoginManager.Account];
+		List<uint>[] groups = (List<uint>[])account.GetType().GetField("Groups").GetValue(account);
+		uint g = (uint)account.GetType().GetField("GroupIndex").GetValue(account), k = (g + 1) % 3;
+		groups[k][7] = 0;
+		Program.RunLine("click GameMainScene/Buttons/cardBtn");
+		Wait(() => At(Content + "/" + Deck)?.childCount == 8, "the hero list");
+		AssertShows((int)g);
+
+		// Its tab: seven cards, and the six owned cards not in it in the library.
+		Program.RunLine("click " + Content + "/title_bg/labels/Label_" + k);
+		Wait(() => Tab((int)k), "the group change");
+		TestGame.Run(0.1f);
+		Assert.Empty(EngineHost.Exceptions);
+		List<uint> seven = groups[k].Take(7).ToList();
+		Assert.Equal(seven, Ids(Deck).Take(7));
+		Assert.Equal(CardLibraryManager.MyAllList.Except(seven), Ids(Library));
+		Assert.Equal(6, Ids(Library).Count);
+
+		// Back to the full group: the library is five cards again.
+		Program.RunLine("click " + Content + "/title_bg/labels/Label_" + g);
+		Wait(() => Tab((int)g), "the group change back");
+		TestGame.Run(0.1f);
+		AssertShows((int)g);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 

@@ -126,6 +126,15 @@ public class CoreTests
 		Assert.Equal(6.5f, side.guardRange);
 		Assert.Equal("6.5", side.shootRange);
 		Assert.Equal(999u, ConfigManager.NpcConfig.GetNpcDef(99901).modelID);
+		// A record with an id and an empty ability field reads with no abilities.
+		byte[] record = new byte[1024];
+		record[0] = 5;
+		ByteArray buffer = new ByteArray();
+		buffer.WriteBytes(record);
+		NPCDef bare = new NPCDef();
+		bare.Read(buffer);
+		Assert.Equal(5u, bare.id);
+		Assert.Empty(bare.abilityIDList);
 
 		// GetName joins a first part and a last part of the shipped name tables, in the game's language.
 		List<NameConfig> rows = NameConfig.Get().Values.ToList();
@@ -135,6 +144,19 @@ public class CoreTests
 			Assert.DoesNotContain("name_", name);
 			Assert.Contains(rows, a => rows.Any(b =>
 				name == LanguageManager.GetLanguage(a.NameKey1) + LanguageManager.GetLanguage(b.NameKey2)));
+		}
+
+		// Traditional Chinese reads the TChinese column, by either lookup.
+		LanguageConfig.Get("name_first_1").TChinese = "飛翔的";
+		LanguageManager.currLanguage = SystemLanguage.ChineseTraditional;
+		try
+		{
+			Assert.Equal("飛翔的", LanguageManager.GetLanguage("name_first_1"));
+			Assert.Equal("飛翔的", LanguageManager.GetLanguage((object)"name_first_1"));
+		}
+		finally
+		{
+			LanguageManager.currLanguage = SystemLanguage.Chinese;
 		}
 	}
 

@@ -64,6 +64,11 @@ public class EngineTests
 		AttentionQQPanel second = Program.Find(QQPanel).GetComponent<AttentionQQPanel>();
 		Assert.NotSame(first, second);
 		Assert.False(second.IsHide);
+		// Shown again while open: the same panel, and the new clone is not left behind.
+		Program.RunLine("click GameMainScene/Buttons/qqBtn");
+		Program.Frame();
+		Assert.Same(second, Program.Find(QQPanel).GetComponent<AttentionQQPanel>());
+		Assert.DoesNotContain(EngineHost.Roots(), r => r.name == "ATTENTION_QQ_PANEL(Clone)");
 		// A resource with no file nor builder (MainEntry's UIContainer prefab) is a lenient placeholder;
 		// an object the game makes with new GameObject() (javaObject) stays strict.
 		Assert.NotNull(Global.UIContainerPrefab.transform.Find("a/b"));

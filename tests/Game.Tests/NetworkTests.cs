@@ -53,6 +53,7 @@ public class NetworkTests
 		TestGame.Run(3);
 		Assert.Equal(0.5f, SceneLoadingManager.Percent);
 		Assert.NotNull(Program.Find("LoadingRoot"));
+		Assert.Equal("登录失败", Program.Find("Canvas/InfoTxt").GetComponent<UnityEngine.UI.Text>().text);
 		Assert.Null(Program.Find("GameMainScene"));
 		Assert.False(TeamSocketManager.Instance.IsConnected);
 		Assert.Empty(EngineHost.Exceptions);
@@ -122,6 +123,27 @@ public class NetworkTests
 		TestGame.RunUntil(() => Global.ActorModel.WaterCon.Water >= dearCard.Cost, 20, "water for the dear card", 30);
 		Place(dear, cell + new Vector2(0, 1));
 		TestGame.RunUntil(() => Regex.IsMatch(Log.Substring(from), " places " + dearCard.ID + " at \\d+,\\d+, water \\d+\n"), 10, "the dear card played", 3);
+		Assert.Empty(EngineHost.Exceptions);
+
+		// The server kills the opposite main tower: no unit is led to it any more.
+		NPC enemy = towers.First(n => n.Info.teamID == TeamModel.Instance.GetOppositeTeamID(TeamModel.Instance.MyTeamID) && n.Definition.id == 77701);
+		Server.Program.Command("kill " + enemy.Info.serverID);
+		TestGame.RunUntil(() => NPCManager.GetNPC(enemy.Info.serverID) == null, 10, "the kill", 3);
+		Assert.NotSame(enemy, NPCManager.GetClosestTower(main));
+
+		// The room ends; back in the menu, a sudden death reaches no battle.
+		Server.Program.Command("end");
+		TestGame.RunUntil(() => Program.Find("UI_ROOT/UI/BattleResultPanel(Clone)") != null, 10, "the result panel", 3);
+		Program.RunLine("click UI_ROOT/UI/BattleResultPanel(Clone)/ReturnBtn");
+		TestGame.RunUntil(() => Program.Find("GameMainScene/LoginBG/LoginBtn") != null, 10, "the main menu", 3);
+		int menu = Log.Length;
+		Server.Program.Command("sudden");
+		for (int i = 0; i < 30; i++)
+		{
+			Thread.Sleep(10);
+			Program.Frame();
+		}
+		Assert.DoesNotContain("突然死亡", Log.Substring(menu));
 		Assert.Empty(EngineHost.Exceptions);
 
 		// Quitting destroys every object: MainEntry.OnDestroy closes the game and team links.

@@ -105,7 +105,7 @@ public class VoiceTests
 		Console.SetOut(log);
 		try
 		{
-			// The README's example (P2PManager binds its UDP port once per process: no second Init).
+			// The README's example.
 			Global.IsDebug = true;                             // Handle logs what arrives only in debug
 			MicPhoneCenterPlugins.isUsePluginsAudio = false;   // the C# UDP path instead of the Android activity
 			P2PWorkUpdate work = new GameObject("P2P").AddComponent<P2PWorkUpdate>();
@@ -113,9 +113,15 @@ public class VoiceTests
 			P2PWriteStream stream = new P2PWriteStream();
 			stream.WriteProtocal((byte)P2PWorkManager.Protocal.show_mic_voice);
 			stream.WriteFloat(0.5f);
-			P2PMessageManager.Instance.SendMessageToAllDevice(stream);   // to ports 7410-7412 of this host
+			P2PMessageManager.Instance.SendMessageToAllDevice(stream);   // broadcast to ports 7410-7412 (this host too)
 			// Frames run: P2PWorkUpdate.Update -> P2PManager.Update -> Handle logs the protocol byte.
 			TestGame.RunUntil(() => log.ToString().Contains("收到语音协议：5"), 10, "the datagram", 10);
+
+			// A second Init closes the listening socket under its pending receive; the new one receives.
+			int from = log.ToString().Length;
+			work.Init();
+			P2PMessageManager.Instance.SendMessageToAllDevice(stream);
+			TestGame.RunUntil(() => log.ToString().Substring(from).Contains("收到语音协议：5"), 10, "the datagram after a new Init", 10);
 		}
 		finally
 		{
