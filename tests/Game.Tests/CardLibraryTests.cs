@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -29,16 +28,6 @@ public class CardLibraryTests
 	static bool Tab(int i) => At(Content + "/title_bg/labels/Label_" + i).GetComponent<SquareTab>().Selected;
 
 	static bool Active(string path) => Program.Find(path) != null;
-
-	/// <summary>Frames with pauses, long enough for a server answer to arrive if a request was sent.</summary>
-	static void Settle()
-	{
-		for (int i = 0; i < 30; i++)
-		{
-			Thread.Sleep(5);
-			Program.Frame();
-		}
-	}
 
 	/// <summary>Runs frames until the condition holds, pausing so the server's answers arrive.</summary>
 	static void Wait(Func<bool> condition, string what) => TestGame.RunUntil(condition, 30, what, 5);
@@ -180,7 +169,7 @@ public class CardLibraryTests
 		Assert.False(Active(Content + "/CardLibraryContainer"));
 		Program.RunLine("click " + Content + "/title_bg/labels/Label_" + (g + 1) % 3);
 		Program.RunLine("click " + Content);
-		Settle();
+		TestGame.Settle();
 		Assert.True(Tab(g));
 		Assert.Equal(deck, Ids(Deck));
 		AssertShows(g);

@@ -138,11 +138,7 @@ public class NetworkTests
 		TestGame.RunUntil(() => Program.Find("GameMainScene/LoginBG/LoginBtn") != null, 10, "the main menu", 3);
 		int menu = Log.Length;
 		Server.Program.Command("sudden");
-		for (int i = 0; i < 30; i++)
-		{
-			Thread.Sleep(10);
-			Program.Frame();
-		}
+		TestGame.Settle();
 		Assert.DoesNotContain("突然死亡", Log.Substring(menu));
 		Assert.Empty(EngineHost.Exceptions);
 

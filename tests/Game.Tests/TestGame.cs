@@ -73,6 +73,16 @@ public static class TestGame
 			Program.Frame();
 	}
 
+	/// <summary>Frames with pauses, long enough for a server answer or push to arrive if one was sent.</summary>
+	public static void Settle()
+	{
+		for (int i = 0; i < 30; i++)
+		{
+			System.Threading.Thread.Sleep(5);
+			Program.Frame();
+		}
+	}
+
 	/// <summary>Runs frames until the condition holds; fails after maxSeconds of game time. With sockets,
 	/// sleepMs lets the I/O threads answer between frames.</summary>
 	public static void RunUntil(Func<bool> condition, float maxSeconds, string what, int sleepMs = 0)
