@@ -38,7 +38,7 @@ public class CardInfoPanel : AppModule
 		Image CardInfobgImage = cardInfoBg.AddComponent<Image> ();
 		// A black overlay at 180/255 alpha, set as the first child so it sits behind all other
 		// panel content.
-		CardInfobgImage.color = new Color (0f, 0f, 0f,(float)(180.0f / 255));
+		CardInfobgImage.color = new Color (0f, 0f, 0f,180.0f / 255);
 		UIUtil.SetSize (cardInfoBg.transform, UIUtil.WIDTH, UIUtil.HEIGHT);
 		cardInfoBg.transform.SetParent (transform, false);
 		cardInfoBg.transform.SetSiblingIndex (0); 

@@ -36,11 +36,11 @@ public class CardPropItem : MonoBehaviour
         // orange, 2-3 pale yellow, and so on.
         if ((uint)((float)_index/2) % 2 == 0)
         {
-            bg.color = new Color((float)(235.0f / 255), (float)(183.0f / 255), (float)(101.0f / 255), 1);
+            bg.color = new Color(235.0f / 255, 183.0f / 255, 101.0f / 255, 1);
         }
         else
         {
-            bg.color = new Color((float)(255.0f / 255), (float)(250.0f / 255), (float)(206.0f / 255), 1);
+            bg.color = new Color(255.0f / 255, 250.0f / 255, 206.0f / 255, 1);
         }
 				
 		// The icon is loaded by prop id; a missing resource leaves the sprite null.

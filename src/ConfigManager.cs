@@ -62,7 +62,7 @@ public class ConfigManager
     private static XmlNode LoadXML(string name)
     {
         // If the asset is missing, tmp is null and reading tmp.text throws.
-        var tmp = Resources.Load<TextAsset>(AssetPathUtil.GetXML(name)) as TextAsset;
+        var tmp = Resources.Load<TextAsset>(AssetPathUtil.GetXML(name));
         var xml = new XmlDocument();
         // With no resolver, external DTDs and entities referenced by the XML are not fetched.
         xml.XmlResolver = null;

@@ -119,7 +119,7 @@ public class NPCDef
         propDict.Add(1, new NpcShowInfo(1, hp.ToString(), "生命值"));
         // Damage per second is damage divided by attackInterval, truncated to a whole number. For
         // example, 100 damage at a 1.5 interval shows 66; a zero interval shows 0.
-        propDict.Add(2, new NpcShowInfo(2, (attackInterval > 0 ? (uint)((float)this.damage / attackInterval) : 0).ToString(), "每秒伤害"));
+        propDict.Add(2, new NpcShowInfo(2, (attackInterval > 0 ? (uint)(this.damage / attackInterval) : 0).ToString(), "每秒伤害"));
         propDict.Add(3, new NpcShowInfo(3, this.damage.ToString(), "伤害"));
         propDict.Add(4, new NpcShowInfo(4, this.towerDamage.ToString(), "对皇家塔伤害"));
         propDict.Add(5, new NpcShowInfo(5, soldierLevel.ToString(), "召唤兵种等级"));
