@@ -64,8 +64,7 @@ public static class CmdUtil
         MemoryStream ms = new MemoryStream();
         ms.Write(buffer, 0, buffer.Length);
         ms.Position = 0;
-        T t = Serializer.Deserialize<T>(ms);
-        return (T)t;
+        return Serializer.Deserialize<T>(ms);
     }
 
     public static ReceivePackage ParseCmd(ByteArray byteArr)

@@ -69,8 +69,7 @@ public class ConfigManager
         xml.LoadXml(tmp.text);
         // Returns the root Config element, or null when it is absent; both Parse methods then
         // leave an empty dictionary.
-        var v = xml.SelectSingleNode("Config");
-        return v;
+        return xml.SelectSingleNode("Config");
     }
 
 }
