@@ -10,7 +10,7 @@ public static class CmdUtil
     /// </summary>
     public static ByteArray GetPackage(int type, uint serverTime, Byte[] body)
     {
-        ByteArray body2 = new ByteArray();
+        ByteArray package = new ByteArray();
 
         uint bodyLength = 2;
         if (body != null)
@@ -21,29 +21,29 @@ public static class CmdUtil
         byte b1 = (byte)bodyLength;
         byte b2 = (byte)(bodyLength >> 8);
         byte b3 = (byte)(bodyLength >> 16);
-        body2.WriteUnsignedByte(b1);
-        body2.WriteUnsignedByte(b2);
-        body2.WriteUnsignedByte(b3);
-        body2.WriteUnsignedByte(0);
-        body2.WriteUnsignedShort((uint)type);
+        package.WriteUnsignedByte(b1);
+        package.WriteUnsignedByte(b2);
+        package.WriteUnsignedByte(b3);
+        package.WriteUnsignedByte(0);
+        package.WriteUnsignedShort((uint)type);
 
         if (body != null)
         {
-            body2.WriteBytes(body);
+            package.WriteBytes(body);
         }
-        return body2;
+        return package;
     }
 
     public static T ParseCmd<T>(byte[] bytes)
     {
-        ByteArray body = new ByteArray();
-        body.WriteBytes(bytes, 0);
-        uint b1 = body.ReadUnsignedByte();
-        uint b2 = body.ReadUnsignedByte();
-        uint b3 = body.ReadUnsignedByte();
+        ByteArray byteArr = new ByteArray();
+        byteArr.WriteBytes(bytes, 0);
+        uint b1 = byteArr.ReadUnsignedByte();
+        uint b2 = byteArr.ReadUnsignedByte();
+        uint b3 = byteArr.ReadUnsignedByte();
         uint length = b1 | b2 << 8 | b3 << 16;
-        bool compressed = body.ReadUnsignedByte() == 1;
-        uint cmd = body.ReadUnsignedShort();
+        bool compressed = byteArr.ReadUnsignedByte() == 1;
+        uint cmd = byteArr.ReadUnsignedShort();
 
         // The declared body must fit inside the buffer after the 6-byte header, or the package is
         // rejected.
@@ -54,7 +54,7 @@ public static class CmdUtil
 
         // When length is 2 the buffer is empty, and the deserializer receives an empty stream.
         byte[] buffer = new byte[length - 2];
-        body.ReadBytes(buffer, buffer.Length);
+        byteArr.ReadBytes(buffer, buffer.Length);
 
         if (compressed)
         {
