@@ -72,12 +72,12 @@ public class AbilitySummonDef
     {
         // The expected format is "count,times,npcDefID". For example, "2,3,1001" gives Count 2,
         // Times 3 and NpcDefID 1001. With fewer than three parts, all three stay 0.
-        string[] temp = data.Split(',');
-        if (temp.Length >= 3)
+        string[] parts = data.Split(',');
+        if (parts.Length >= 3)
         {
-            _count = uint.Parse(temp[0]);
-            _times = uint.Parse(temp[1]);
-            _npcDefID = uint.Parse(temp[2]);
+            _count = uint.Parse(parts[0]);
+            _times = uint.Parse(parts[1]);
+            _npcDefID = uint.Parse(parts[2]);
         }
     }
 

@@ -74,13 +74,13 @@ public class NPCDef
         type = buf.ReadUnsignedInt();
         shootPos = new List<Vector2>();
         string tempShootPos = buf.ReadUTFByte(64);
-        string[] temp = tempShootPos.Split(';');
+        string[] shootPosArr = tempShootPos.Split(';');
         // Positions are "x,y" pairs separated by semicolons. For example, "10,20;-10,20" gives two
         // points. A single pair with no semicolon is ignored and leaves the list empty, and a pair
         // without two numbers throws.
-        if (temp.Length > 1)
+        if (shootPosArr.Length > 1)
         {
-            foreach (string pos in temp)
+            foreach (string pos in shootPosArr)
             {
                 string[] dataXy = pos.Split(',');
                 Vector2 position = new Vector2(float.Parse(dataXy[0]), float.Parse(dataXy[1]));
