@@ -70,14 +70,14 @@ public class AudioDecoder {
 
     private static short[] FloatsToShorts(float[] samples)
     {
-        short[] array = new short[samples.Length];
+        short[] shorts = new short[samples.Length];
 
         for (int i = 0; i < samples.Length; i++)
         {
-            array[i] = (short)(samples[i] * short.MaxValue);
+            shorts[i] = (short)(samples[i] * short.MaxValue);
         }
 
-        return array;
+        return shorts;
     }
 
     // Converts array of shorts to float samples
