@@ -65,13 +65,13 @@ public class CardLibraryManager
 
     public static void ChangeCardInGroup(uint cardID, uint index, uint groupIndex)
     {
-        List<uint> cardInfoList = GetGroupCards(groupIndex);
-        if (cardInfoList != null)
+        List<uint> groupList = GetGroupCards(groupIndex);
+        if (groupList != null)
         {
             // index is 1-based: index 1 writes slot 0, and index 0 or one past the end throws. An
             // unknown group already throws inside GetGroupCards, so the null check only catches a
             // null list stored by SetGroupCards.
-            cardInfoList[(int)index - 1] = cardID;
+            groupList[(int)index - 1] = cardID;
         }
     }
 
@@ -100,15 +100,15 @@ public class CardLibraryManager
     public static string GetGroupCardsPerWater(uint groupIndex)
     {
         float totalCost = 0;
-        List<uint> infoList = groupDict[groupIndex];
+        List<uint> groupList = groupDict[groupIndex];
 
-        foreach (uint id in infoList)
+        foreach (uint id in groupList)
         {
             CardInfo info = GetCardInfo(id);
             if (info != null) totalCost += info.Cost;
         }
 
-        return (totalCost / infoList.Count).ToString("0.0");
+        return (totalCost / groupList.Count).ToString("0.0");
     }
 
     public static List<uint> GetAllListExceptGroup(uint groupIndex)
