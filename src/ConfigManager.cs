@@ -61,12 +61,12 @@ public class ConfigManager
     }
     private static XmlNode LoadXML(string name)
     {
-        // If the asset is missing, tmp is null and reading tmp.text throws.
-        var tmp = Resources.Load<TextAsset>(AssetPathUtil.GetXML(name));
+        // If the asset is missing, textAsset is null and reading textAsset.text throws.
+        var textAsset = Resources.Load<TextAsset>(AssetPathUtil.GetXML(name));
         var xml = new XmlDocument();
         // With no resolver, external DTDs and entities referenced by the XML are not fetched.
         xml.XmlResolver = null;
-        xml.LoadXml(tmp.text);
+        xml.LoadXml(textAsset.text);
         // Returns the root Config element, or null when it is absent; both Parse methods then
         // leave an empty dictionary.
         return xml.SelectSingleNode("Config");
