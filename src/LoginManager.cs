@@ -109,7 +109,7 @@ public class LoginManager
 			ByteArray receiveBytes = new ByteArray();
 			receiveBytes.WriteBytes(www.bytes, 0);				
 			ReceivePackage pack = CmdUtil.ParseCmd(receiveBytes);
-			if(pack.CmdID == 25)
+			if(pack.CmdID == (int)proto.MsgType.ErrorMsg)
 			{
 				_isRequesting = false;
 				proto.RetErrorMsg errorMsg = ProtoBuf.Serializer.Deserialize<proto.RetErrorMsg>(pack.BodyStream);
@@ -160,7 +160,7 @@ public class LoginManager
 			ByteArray receiveBytes = new ByteArray();
 			receiveBytes.WriteBytes(www.bytes, 0);				
 			ReceivePackage pack = CmdUtil.ParseCmd(receiveBytes);
-			if(pack.CmdID == 25)
+			if(pack.CmdID == (int)proto.MsgType.ErrorMsg)
 			{
 				proto.RetErrorMsg errorMsg = ProtoBuf.Serializer.Deserialize<proto.RetErrorMsg>(pack.BodyStream);
 				DebugConsole.Instance.Log("login error code:" + errorMsg.RetCode + " para:" + errorMsg.Params);
