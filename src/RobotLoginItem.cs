@@ -24,8 +24,8 @@ class RobotLoginItem
 	string IP;
 	uint PORT;
 	
-	RobotSocket robotSocket;
-	RobotSocket socketInstance;
+	RobotSocket teamSocket;
+	RobotSocket gameSocket;
 
 	public RobotLoginItem()
 	{
@@ -33,10 +33,10 @@ class RobotLoginItem
 
 	public void Setup(RobotModel data, string ip, uint port)
 	{
-	    robotSocket = new RobotSocket();
-	    robotSocket.Setup();
-	    socketInstance = new RobotSocket();
-	    socketInstance.Setup();
+	    teamSocket = new RobotSocket();
+	    teamSocket.Setup();
+	    gameSocket = new RobotSocket();
+	    gameSocket.Setup();
 		model = data;
 	    IP = ip;
 	    PORT = port;
@@ -137,42 +137,42 @@ class RobotLoginItem
 
 	void ConnectTeamServer()
 	{
-		robotSocket.AddEventListener("Connect", OnTeamServerConnect);
-		robotSocket.Connect(model.teamServerAddress);
+		teamSocket.AddEventListener("Connect", OnTeamServerConnect);
+		teamSocket.Connect(model.teamServerAddress);
 	}
 
 	void OnTeamServerConnect(BaseEvent evt)
 	{
-		robotSocket.RemoveEventListener("Connect", OnTeamServerConnect);
+		teamSocket.RemoveEventListener("Connect", OnTeamServerConnect);
 		ReqTeamLogin data = new ReqTeamLogin();
 		data.Name = model.Account;
 		data.Key = model.teamServerkey;
-		robotSocket.AddCmdListener(TeamCmd.Login, OnTeamServerLoginSuccess);
-		robotSocket.Send(TeamCmd.Login, data);
+		teamSocket.AddCmdListener(TeamCmd.Login, OnTeamServerLoginSuccess);
+		teamSocket.Send(TeamCmd.Login, data);
 	}
 
 	void OnTeamServerLoginSuccess(BaseEvent evt)
 	{
-		robotSocket.RemoveCmdListener(TeamCmd.Login, OnTeamServerLoginSuccess);
+		teamSocket.RemoveCmdListener(TeamCmd.Login, OnTeamServerLoginSuccess);
 		MatchTeam();
 	}
 
 	void MatchTeam()
 	{
-		robotSocket.AddCmdListener(TeamCmd.StartGame, OnTeamMatchSuccess);
+		teamSocket.AddCmdListener(TeamCmd.StartGame, OnTeamMatchSuccess);
 		// The StartGame listener is registered before MatchIn is sent, so the reply is already
 		// handled when it arrives.
-		robotSocket.Send(TeamCmd.MatchIn);
+		teamSocket.Send(TeamCmd.MatchIn);
 	}
 	
 	void OnTeamMatchSuccess(BaseEvent evt)
 	{
-		robotSocket.RemoveCmdListener(TeamCmd.StartGame, OnTeamMatchSuccess);
+		teamSocket.RemoveCmdListener(TeamCmd.StartGame, OnTeamMatchSuccess);
 		var data = (SocketEvent)evt;
-		RetStartGame n = data.GetData<RetStartGame>();
-		model.GameServerInfo = n;
-		socketInstance.AddEventListener("Connect", OnGameServerConnect);
-		socketInstance.Connect(model.GameServerInfo.Address);
+		RetStartGame startGame = data.GetData<RetStartGame>();
+		model.GameServerInfo = startGame;
+		gameSocket.AddEventListener("Connect", OnGameServerConnect);
+		gameSocket.Connect(model.GameServerInfo.Address);
 
 	}
 
@@ -181,13 +181,13 @@ class RobotLoginItem
 		// Both game server handlers defer their work to the next frame through MainEntry.
 		MainEntry.RunInNextFrame(() =>
 		{
-		    socketInstance.RemoveEventListener("Connect", OnGameServerConnect);
+		    gameSocket.RemoveEventListener("Connect", OnGameServerConnect);
 		    MsgLogin data = new MsgLogin();
 			data.name = model.Name;
 		    data.key = model.GameServerInfo.Key;
 			data.carrer = 1;
-			socketInstance.AddCmdListener(MsgType.Login, OnGameServerLoginSuccess);
-			socketInstance.Send(MsgType.Login, data);
+			gameSocket.AddCmdListener(MsgType.Login, OnGameServerLoginSuccess);
+			gameSocket.Send(MsgType.Login, data);
 		});
 	
 	}
@@ -196,7 +196,7 @@ class RobotLoginItem
 	{
 		MainEntry.RunInNextFrame(() =>
 		{
-		    socketInstance.RemoveCmdListener(MsgType.Login, OnGameServerLoginSuccess);
+		    gameSocket.RemoveCmdListener(MsgType.Login, OnGameServerLoginSuccess);
 		    Log.P("OnGameServerLoginSuccess!!!!!!!!");
 		});
 	}

@@ -238,8 +238,8 @@ public class NetworkTests
 		Type type = typeof(RobotModel).Assembly.GetType("RobotLoginItem");
 		object item = Activator.CreateInstance(type);
 		type.GetMethod("Setup").Invoke(item, new object[] { model, "127.0.0.1", (uint)TestServer.HttpPort });
-		RobotSocket team = (RobotSocket)type.GetField("robotSocket", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(item);
-		RobotSocket game = (RobotSocket)type.GetField("socketInstance", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(item);
+		RobotSocket team = (RobotSocket)type.GetField("teamSocket", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(item);
+		RobotSocket game = (RobotSocket)type.GetField("gameSocket", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(item);
 		try
 		{
 			// The game server login is answered once the robot has dropped its Login listener again.
