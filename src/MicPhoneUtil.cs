@@ -29,17 +29,17 @@ public class MicPhoneUtil
 
     public static float GetVolume(float[] samples)
     {
-        float ave = 0;
-        int playBytes = 0;
+        float peak = 0;
+        int i = 0;
         
-        for (playBytes = 0; playBytes < 30 && playBytes < samples.Length; playBytes++)
+        for (i = 0; i < 30 && i < samples.Length; i++)
         {
-            if (ave < Mathf.Abs(samples[playBytes]))
+            if (peak < Mathf.Abs(samples[i]))
             {
-                ave = Mathf.Abs(samples[playBytes]);
+                peak = Mathf.Abs(samples[i]);
             }
         }
 
-        return ave;
+        return peak;
     }
 }
