@@ -15,10 +15,10 @@ public class P2PMicInfo : P2PStreamData
 
     public P2PMicInfo() { }
 
-    public P2PMicInfo(ulong uni, int id, int offset, byte[] datas)
+    public P2PMicInfo(ulong playerID, int index, int offset, byte[] datas)
     {
-        PlayerID = uni;
-        Index = id;
+        PlayerID = playerID;
+        Index = index;
         Offset = offset;
         Datas = datas;
     }
