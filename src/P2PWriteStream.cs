@@ -101,10 +101,10 @@ public class P2PWriteStream
         }
     }
 
-    public void WriteBytes(byte[] list)
+    public void WriteBytes(byte[] bytes)
     {
-        WriteInt(list.Length);
-        mStream.Write(list, 0, list.Length);
+        WriteInt(bytes.Length);
+        mStream.Write(bytes, 0, bytes.Length);
     }
 
     public void WriteData(P2PStreamData data)
@@ -119,9 +119,9 @@ public class P2PWriteStream
     public void WriteDataList<T>(List<T> list) where T : P2PStreamData
     {
         WriteInt(list.Count);
-        foreach (T i in list)
+        foreach (T item in list)
         {
-            WriteData(i);
+            WriteData(item);
         }
     }
 
