@@ -48,12 +48,12 @@ public class SetInterval : MonoBehaviour
 		}
 		if (functionDict.ContainsKey(function))
 		{
-			var obj = functionDict[function];
+			var timer = functionDict[function];
 			functionDict.Remove(function);
-			GameObject.Destroy(obj);
+			GameObject.Destroy(timer);
 			// Destroy waits until the end of the frame, so nulling fun also silences any Execute
 			// before then.
-			obj.fun = null;
+			timer.fun = null;
 		}
 	}
 	/// <summary>

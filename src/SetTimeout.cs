@@ -43,10 +43,10 @@ public class SetTimeout : MonoBehaviour
 		}
 		if (functionDict.ContainsKey(function))
 		{
-			var obj = functionDict[function];
+			var timer = functionDict[function];
 			functionDict.Remove(function);
-			GameObject.Destroy(obj);
-			obj.fun = null;
+			GameObject.Destroy(timer);
+			timer.fun = null;
 		}
 	}
 
