@@ -16,9 +16,9 @@ public class PopManager
     private static GameObject curObj;
     public static void ShowSimpleItem(string str, POP_TYPE type = POP_TYPE.normal, float time = 1.5f)
     {
-        Transform transform = StageManager.UIRoot;
+        Transform uiRoot = StageManager.UIRoot;
         GameObject popObj = (GameObject)GameObject.Instantiate(Resources.Load(AssetPathUtil.GetUI("PopItem")));
-        GameObjectUtil.AddChild(transform, popObj.transform);
+        GameObjectUtil.AddChild(uiRoot, popObj.transform);
         UIUtil.CenterToScreen(popObj.transform);
         Color color = Color.white;
         switch (type)
