@@ -92,9 +92,9 @@ public class MyCardPanel : AppModule
         // on that order in tabList.
         for (int i = 0; i < 3; i++)
         {
-            Transform obj = Content.FindChild("title_bg/labels" + "/" + "Label_" + i);
-            tabList.Add(obj.gameObject.AddComponent<SquareTab>());
-            EventTriggerListener.Get(obj.gameObject).onClick = ClickLabel;
+            Transform label = Content.FindChild("title_bg/labels" + "/" + "Label_" + i);
+            tabList.Add(label.gameObject.AddComponent<SquareTab>());
+            EventTriggerListener.Get(label.gameObject).onClick = ClickLabel;
         }
 
 
