@@ -5,8 +5,8 @@ public class TestImageColor : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        GameObject obj = Object.Instantiate (Resources.Load<GameObject> (AssetPathUtil.GetBattleUI ("UIDamageRange")));
-        Image img = obj.GetComponent<Image> ();
+        GameObject damageRange = Object.Instantiate (Resources.Load<GameObject> (AssetPathUtil.GetBattleUI ("UIDamageRange")));
+        Image img = damageRange.GetComponent<Image> ();
         img.rectTransform.sizeDelta = new Vector2 (500, 500);
         // Color takes values from 0 to 1; a 255 here is clamped to full red when it is used.
         img.color = new Color (255, 0, 0);
