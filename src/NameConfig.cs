@@ -34,11 +34,11 @@ public class NameConfig{
                 // and throws.
                 foreach (XmlElement element in list)
                 {
-                    NameConfig t = new NameConfig();
-                    t.Type = element.GetAttribute("Type");
-                    t.NameKey1 = element.GetAttribute("NameKey1");
-                    t.NameKey2 = element.GetAttribute("NameKey2");
-                    Dictionary.Add(t.Type, t);
+                    NameConfig config = new NameConfig();
+                    config.Type = element.GetAttribute("Type");
+                    config.NameKey1 = element.GetAttribute("NameKey1");
+                    config.NameKey2 = element.GetAttribute("NameKey2");
+                    Dictionary.Add(config.Type, config);
                 }
             }
         }
