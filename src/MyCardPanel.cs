@@ -312,8 +312,7 @@ public class MyCardPanel : AppModule
             CardInfo info = CardLibraryManager.GetCardInfo(grpIds[i]);
             if (info == null) continue;
             info.index = (uint)i;
-            CardItem item = groupCardItemList[i];
-            item.Info = info;
+            groupCardItemList[i].Info = info;
         }
     }
 
@@ -331,8 +330,7 @@ public class MyCardPanel : AppModule
                 added.transform.SetParent(AllCardContainer, false);
                 allCardItemList.Add(added);
             }
-            CardItem item = allCardItemList[i];
-            item.Info = info;
+            allCardItemList[i].Info = info;
         }
         while (allCardItemList.Count > cards.Count)
         {
