@@ -97,14 +97,14 @@ public class BattleCmdListener
     {
         SocketEvent se = e as SocketEvent;
         usercmd.MsgAddCellObj msg = se.GetData<usercmd.MsgAddCellObj>();
-        List<usercmd.MsgSceneObj> array = msg.objs;
+        List<usercmd.MsgSceneObj> objs = msg.objs;
         if (DebugManager.isBattleNetLog)
         {
-            Debug.Log("[BattleNet]Receive NpcAdd...." + array.Count + "\n");
+            Debug.Log("[BattleNet]Receive NpcAdd...." + objs.Count + "\n");
         }
-        foreach (usercmd.MsgSceneObj from in array)
+        foreach (usercmd.MsgSceneObj obj in objs)
         {
-            DebugManager.AddNpc(from);
+            DebugManager.AddNpc(obj);
         }
     }
 
@@ -122,19 +122,19 @@ public class BattleCmdListener
         usercmd.NpcAttack msg = se.GetData<usercmd.NpcAttack>();
 
         uint attackId = msg.Id;
-        List<usercmd.NpcHpDec> array = msg.list;
+        List<usercmd.NpcHpDec> hpDecList = msg.list;
         if (DebugManager.isBattleNetLog)
         {
             Debug.Log("[BattleNet] Attacker >>>>>>>>> :" + attackId);
         }
 
-        foreach (usercmd.NpcHpDec fro in array)
+        foreach (usercmd.NpcHpDec hit in hpDecList)
         {
-            uint ID = fro.Id;
-            int hpDec = fro.HpDec;
+            uint targetId = hit.Id;
+            int hpDec = hit.HpDec;
             if (DebugManager.isBattleNetLog)
             {
-                Debug.Log("[BattleNet]      BeAttack =========:" + ID + " dec hp:" + hpDec);
+                Debug.Log("[BattleNet]      BeAttack =========:" + targetId + " dec hp:" + hpDec);
             }
         }
     }
