@@ -166,17 +166,17 @@ public class BattleMap : EventDispatcher
         EventTriggerListener.Get(MapRoot.gameObject).onDown = DownMap;
         EventTriggerListener.Get(MapRoot.gameObject).onUp = UpMap;
 
-        CardController cCon = Global.ActorModel.CardCon;
-        cCon.AddEventListener(BattleCardEvent.PRESS_DOWN_CARD, OnCardPressDown);
-        cCon.AddEventListener(BattleCardEvent.PRESS_UP_CARD, OnCardPressUp);
+        CardController cardCon = Global.ActorModel.CardCon;
+        cardCon.AddEventListener(BattleCardEvent.PRESS_DOWN_CARD, OnCardPressDown);
+        cardCon.AddEventListener(BattleCardEvent.PRESS_UP_CARD, OnCardPressUp);
     }
 
 
     private void RemoveEvent()
     {
-        CardController cCon = Global.ActorModel.CardCon;
-        cCon.RemoveEventListener(BattleCardEvent.PRESS_DOWN_CARD, OnCardPressDown);
-        cCon.RemoveEventListener(BattleCardEvent.PRESS_UP_CARD, OnCardPressUp);
+        CardController cardCon = Global.ActorModel.CardCon;
+        cardCon.RemoveEventListener(BattleCardEvent.PRESS_DOWN_CARD, OnCardPressDown);
+        cardCon.RemoveEventListener(BattleCardEvent.PRESS_UP_CARD, OnCardPressUp);
     }
 
     /// <summary>
@@ -291,7 +291,7 @@ public class BattleMap : EventDispatcher
 
     #endregion
 
-    private void ClickGrid(Vector2 vect)
+    private void ClickGrid(Vector2 point)
     {
 
         if (Global.ActorModel.CardCon.SelectCard == null)
@@ -303,7 +303,7 @@ public class BattleMap : EventDispatcher
         CardInfo cardInfo = Global.ActorModel.CardCon.SelectCard;
         // Floor rather than truncation, so a point just left of the origin, such as x -5 with
         // cells 20 wide, gives index -1 and not 0.
-        Vector2 ptIndex = new Vector2((int)Math.Floor(vect.x / MapUtil.GRID_SIZE), (int)Math.Floor(vect.y / MapUtil.GRID_SIZE));
+        Vector2 ptIndex = new Vector2((int)Math.Floor(point.x / MapUtil.GRID_SIZE), (int)Math.Floor(point.y / MapUtil.GRID_SIZE));
 
         // The magic flag is passed along, so magic cards can be checked against a different
         // forbidden area.
@@ -350,9 +350,9 @@ public class BattleMap : EventDispatcher
         }
         else
         {
-            Vector2 vec2 = new Vector2(info.bornGridX, info.bornGridY);
-            vec2 = TeamModel.Instance.SwitchServerGridPos(vec2);
-            Global.ActorModel.UseCard((uint)vec2.x, (uint)vec2.y);
+            Vector2 gridPos = new Vector2(info.bornGridX, info.bornGridY);
+            gridPos = TeamModel.Instance.SwitchServerGridPos(gridPos);
+            Global.ActorModel.UseCard((uint)gridPos.x, (uint)gridPos.y);
         }
     }
 
