@@ -121,16 +121,16 @@ public class BattleCardItem : MonoBehaviour
     {
         // Records the current y as the rest position that ResetPos restores.
         _OY = this.transform.localPosition.y;
-        Sprite stx = Resources.Load("Cards/" + info.resID, typeof(Sprite)) as Sprite;
-        if (null == stx)
+        Sprite sprite = Resources.Load("Cards/" + info.resID, typeof(Sprite)) as Sprite;
+        if (null == sprite)
         {
             // Cards whose sprite is missing show resource 2001 instead.
-            stx = Resources.Load("Cards/2001", typeof(Sprite)) as Sprite;
+            sprite = Resources.Load("Cards/2001", typeof(Sprite)) as Sprite;
         }
-        image.sprite = stx;
+        image.sprite = sprite;
 
         txt.text = info.Cost.ToString();
-        CDImage.sprite = stx;
+        CDImage.sprite = sprite;
     }
 
     public void ResetPos()
