@@ -34,8 +34,8 @@ public class BattleCardPrevImg : MonoBehaviour
     void Update()
     {
         //将UI转为世界坐标
-        Vector2 vect2 = UIUtil.GetUIMousePoint();
-        Vector2 point = new Vector2(vect2.x - BattleCommonManager.currentMap.MapPostion.x, vect2.y - BattleCommonManager.currentMap.MapPostion.y);
+        Vector2 mousePoint = UIUtil.GetUIMousePoint();
+        Vector2 point = new Vector2(mousePoint.x - BattleCommonManager.currentMap.MapPostion.x, mousePoint.y - BattleCommonManager.currentMap.MapPostion.y);
 
         Vector2 ptIndex = new Vector2(Mathf.Floor(point.x / MapUtil.GRID_SIZE), Mathf.Floor(point.y / MapUtil.GRID_SIZE));
 
@@ -47,7 +47,7 @@ public class BattleCardPrevImg : MonoBehaviour
         else
         {
             // Drawn 15 units down-left of the pointer.
-            this.transform.localPosition = new Vector3(vect2.x - 15, vect2.y - 15, this.transform.localPosition.z);
+            this.transform.localPosition = new Vector3(mousePoint.x - 15, mousePoint.y - 15, this.transform.localPosition.z);
             if (waterTxt)
             {
                 long water = Global.ActorModel.WaterCon.Water;
