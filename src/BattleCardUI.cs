@@ -139,8 +139,8 @@ public class BattleCardUI:IBattleUI
 		// at the same size.
 		UIUtil.SetScale (nextCard.transform, new Vector3 (0.7f, 0.7f, 1f));
 		nextCard.transform.SetParent(mainUI,false);
-		RectTransform rect0 = nextCard.GetComponent<RectTransform>();
-		rect0.transform.localPosition = new Vector3(66, 75, 1);
+		RectTransform nextRect = nextCard.GetComponent<RectTransform>();
+		nextRect.transform.localPosition = new Vector3(66, 75, 1);
 		nextCard.Info = _cardCon.CardList[4];
 	}
 
@@ -226,19 +226,19 @@ public class BattleCardUI:IBattleUI
 	private void FlyCard(BattleCardItem item)
 	{
 		//从即将展示的牌上复制一张
-		GameObject obj = (GameObject)GameObject.Instantiate (nextCard.gameObject);
-		obj.transform.SetParent (item.transform.parent, false);
-		obj.name = "testobj";
+		GameObject copy = (GameObject)GameObject.Instantiate (nextCard.gameObject);
+		copy.transform.SetParent (item.transform.parent, false);
+		copy.name = "testobj";
 		//父物体的scale可能被修改过，默认的scale并不对，因此这里强制设定为展示牌的scale
-		UIUtil.SetScale (obj.transform, nextCard.transform.localScale);
+		UIUtil.SetScale (copy.transform, nextCard.transform.localScale);
 		float duration = 0.3f;
 		// The copy moves and scales toward the hidden slot over 0.3 s; only the move tween
 		// destroys it and shows the slot again.
-		var go = obj.transform.DOMove (item.transform.position, duration);
-		obj.transform.DOScale(item.transform.localScale,duration);
-		go.OnComplete (() => 
+		var moveTween = copy.transform.DOMove (item.transform.position, duration);
+		copy.transform.DOScale(item.transform.localScale,duration);
+		moveTween.OnComplete (() => 
 		{
-			GameObject.Destroy(obj);
+			GameObject.Destroy(copy);
 			item.gameObject.SetActive(true);
 		});
 	}
