@@ -16,9 +16,9 @@ public class BattleCommonManager
     /// Each path must exist in the loaded scene, or Find returns null and .transform throws. Setup
     /// also hands the UI root to StageManager, which is where PopManager parents its pop-ups.
     /// </summary>
-    public static void Setup(BattleTimeController _con)
+    public static void Setup(BattleTimeController timeCon)
     {
-        _timeCon = _con;
+        _timeCon = timeCon;
         _uiRoot = GameObject.Find("UI_ROOT/UI").transform;
         _mapRoot = GameObject.Find("MAP_ROOT/Map").transform;
         _mapBottomUIRoot = GameObject.Find("MAP_ROOT/Map/BgTex/BottomUI").transform;
