@@ -42,9 +42,9 @@ public class BattleCmdReq
         Vector2 pos = new Vector2(info.bornGridX, info.bornGridY);
         // Converts the local grid position to the server's grid coordinates before sending; the
         // results are cast to uint, so they must not be negative.
-        Vector2 retPos = TeamModel.Instance.SwitchServerGridPos(pos);
-        msg.CellX = (uint)retPos.x;
-        msg.CellZ = (uint)retPos.y;
+        Vector2 serverPos = TeamModel.Instance.SwitchServerGridPos(pos);
+        msg.CellX = (uint)serverPos.x;
+        msg.CellZ = (uint)serverPos.y;
         msg.Templateid = info.id;
 
         SocketManager.Send<usercmd.ReqAddNpc>(CmdId.ReqAddNpc, msg);
