@@ -10,11 +10,11 @@ public class AIFindPathToMove : BaseAINode {
 	}
 
 	public override bool Enter(object shareData = null) {
-		Vector2 mapPos = _npc.Target.GridPos;
+		Vector2 targetPos = _npc.Target.GridPos;
 		Vector2 npcPos = _npc.GridPos;
 		
 		List<Vector2> path;
-		path = MapData.Instance.FindPath(npcPos, mapPos);
+		path = MapData.Instance.FindPath(npcPos, targetPos);
 		// The path starts at the unit's own cell, so one entry or fewer means there is nowhere to
 		// walk.
 		if (path.Count <= 1) {
