@@ -19,14 +19,14 @@ public class BaseRenderUnit : BaseMapUnit {
 			if (_height == 0) {
                 // Units lower on screen (smaller y) get a higher sorting order and draw in front;
                 // y 12.5 gives -125.
-                int odr = (int)(value.y * -10);
-                if (_renderers != null && _sortingOrder != odr) {
+                int order = (int)(value.y * -10);
+                if (_renderers != null && _sortingOrder != order) {
                     for (int i = 0; i < _renderCount; i++) {
-                        _renderers[i].sortingOrder = odr;
+                        _renderers[i].sortingOrder = order;
                     }
                 }
                 // Stored even before the renderers exist, so InitModel can apply it later.
-                _sortingOrder = odr;
+                _sortingOrder = order;
 			}
 			base.Position = value;
 		}
