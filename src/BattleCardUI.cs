@@ -226,7 +226,7 @@ public class BattleCardUI:IBattleUI
 	private void FlyCard(BattleCardItem item)
 	{
 		//从即将展示的牌上复制一张
-		GameObject copy = (GameObject)GameObject.Instantiate (nextCard.gameObject);
+		GameObject copy = GameObject.Instantiate (nextCard.gameObject);
 		copy.transform.SetParent (item.transform.parent, false);
 		copy.name = "testobj";
 		//父物体的scale可能被修改过，默认的scale并不对，因此这里强制设定为展示牌的scale
