@@ -122,7 +122,7 @@ public class BattleCardUI:IBattleUI
 			float h1 = 110f;
 			// Cards sit left to right from x = 156 with a 10-unit gap; with a 100-wide card, slot
 			// 0 is centred at 206 and slot 1 at 316.
-			cardItem.transform.localPosition = new Vector3(w1 + cardWidth * 0.5f + (cardWidth + 10) * i, 68f + cardHeight * 0.5f, cardItem.transform.localPosition.z);
+			cardItem.transform.localPosition = new Vector3(w1 + cardWidth * 0.5f + (cardWidth + CARDS_GAP) * i, 68f + cardHeight * 0.5f, cardItem.transform.localPosition.z);
 
 			CardInfo info = _cardCon.CardList[i];
 			cardItem.Info = info;

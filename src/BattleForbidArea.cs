@@ -57,7 +57,7 @@ public class BattleForbidArea
             {
                 // In magic mode only full-height (32-row) lane rects stay visible. Tower rects are
                 // hidden because magic checks lanes, not rects.
-                if (rect.sizeDelta.y < MapUtil.GRID_SIZE * 32)
+                if (rect.sizeDelta.y < MapUtil.GRID_SIZE * MapUtil.ROW_GRID)
                 {
                     rect.gameObject.SetActive(false);
                     continue;

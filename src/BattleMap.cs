@@ -262,9 +262,9 @@ public class BattleMap : EventDispatcher
 
     private void GenMapDebugGrid()
     {
-        for (int i = 0; i < 55; i++)
+        for (int i = 0; i < MapUtil.COL_GRID_TOTAL; i++)
         {
-            for (int j = 0; j < 32; j++)
+            for (int j = 0; j < MapUtil.ROW_GRID; j++)
             {
                 DebugGrid dGrid = DebugManager.GetDebugGrid();
                 dGrid.transform.SetParent(MapGrids, false);
