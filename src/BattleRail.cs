@@ -168,21 +168,21 @@ public class BattleRail
 			flip = false;
 			break;
 		}
-		UIDirectionEffect uIDirectionEffect = new UIDirectionEffect();
-		uIDirectionEffect.Parent = BattleCommonManager.MapBottomUIRoot;
+		UIDirectionEffect dirEffect = new UIDirectionEffect();
+		dirEffect.Parent = BattleCommonManager.MapBottomUIRoot;
 		// The arrow sits half a grid above the explosion point; for example, a GRID_SIZE of 40
 		// puts it 20 units higher.
-		uIDirectionEffect.Position = new Vector2(bridgeGrids[1].x * MapUtil.GRID_SIZE, bridgeGrids[1].y * MapUtil.GRID_SIZE + MapUtil.GRID_SIZE / 2);
-		uIDirectionEffect.Show(flip);
-		_dirEffectList.Add(uIDirectionEffect);
+		dirEffect.Position = new Vector2(bridgeGrids[1].x * MapUtil.GRID_SIZE, bridgeGrids[1].y * MapUtil.GRID_SIZE + MapUtil.GRID_SIZE / 2);
+		dirEffect.Show(flip);
+		_dirEffectList.Add(dirEffect);
 		SceneEffect effect2 = PoolManager.GetEffect(AssetPathUtil.GetCommonEffectPath(10006u));
 		effect2.SetParent(_parent);
 		effect2.Position = new Vector2(bridgeGrids[3].x * MapUtil.GRID_SIZE, bridgeGrids[3].y * MapUtil.GRID_SIZE);
-		UIDirectionEffect uIDirectionEffect2 = new UIDirectionEffect();
-		uIDirectionEffect2.Parent = BattleCommonManager.MapBottomUIRoot;
-		uIDirectionEffect2.Position = new Vector2(bridgeGrids[3].x * MapUtil.GRID_SIZE, bridgeGrids[3].y * MapUtil.GRID_SIZE + MapUtil.GRID_SIZE / 2);
-		uIDirectionEffect2.Show(flip);
-		_dirEffectList.Add(uIDirectionEffect2);
+		UIDirectionEffect dirEffect2 = new UIDirectionEffect();
+		dirEffect2.Parent = BattleCommonManager.MapBottomUIRoot;
+		dirEffect2.Position = new Vector2(bridgeGrids[3].x * MapUtil.GRID_SIZE, bridgeGrids[3].y * MapUtil.GRID_SIZE + MapUtil.GRID_SIZE / 2);
+		dirEffect2.Show(flip);
+		_dirEffectList.Add(dirEffect2);
 	}
 
 	private void OnRailLoadComplete(object prefab)
@@ -193,27 +193,27 @@ public class BattleRail
 		{
 			if (_leftBridgeGrids.Count > 0)
 			{
-				GameObject gameObject = GameObjectUtil.AddChild(_parent.gameObject, (GameObject)prefab);
-				SpriteRenderer component = gameObject.GetComponent<SpriteRenderer>();
-				component.sortingLayerName = LayerUtil.SORTING_LAYER_UNIT_BOTTOM;
+				GameObject leftRail = GameObjectUtil.AddChild(_parent.gameObject, (GameObject)prefab);
+				SpriteRenderer leftRenderer = leftRail.GetComponent<SpriteRenderer>();
+				leftRenderer.sortingLayerName = LayerUtil.SORTING_LAYER_UNIT_BOTTOM;
 				// Only the left rails get this very low order, so they draw below everything else on
 				// the same sorting layer.
-				component.sortingOrder = -30000;
+				leftRenderer.sortingOrder = -30000;
 
-				Transform component2 = gameObject.GetComponent<Transform>();
-				component2.localScale = new Vector3(100f, 100f, 1f);
-				component2.localPosition = new Vector2(_leftBridgeGrids[1].x * MapUtil.GRID_SIZE, i * 8 * MapUtil.GRID_SIZE + 4 * MapUtil.GRID_SIZE);
-				_leftRailList.Add(gameObject);
+				Transform leftTransform = leftRail.GetComponent<Transform>();
+				leftTransform.localScale = new Vector3(100f, 100f, 1f);
+				leftTransform.localPosition = new Vector2(_leftBridgeGrids[1].x * MapUtil.GRID_SIZE, i * 8 * MapUtil.GRID_SIZE + 4 * MapUtil.GRID_SIZE);
+				_leftRailList.Add(leftRail);
 			}
 			if (_rightBridgeGrids.Count > 0)
 			{
-				GameObject gameObject2 = GameObjectUtil.AddChild(_parent.gameObject, (GameObject)prefab);
-				SpriteRenderer component3 = gameObject2.GetComponent<SpriteRenderer>();
-				component3.sortingLayerName = LayerUtil.SORTING_LAYER_UNIT_BOTTOM;
-				Transform component4 = gameObject2.GetComponent<Transform>();
-				component4.localScale = new Vector3(100f, 100f, 1f);
-				component4.localPosition = new Vector2(_rightBridgeGrids[1].x * MapUtil.GRID_SIZE, i * 8 * MapUtil.GRID_SIZE + 4 * MapUtil.GRID_SIZE);
-				_rightRailList.Add(gameObject2);
+				GameObject rightRail = GameObjectUtil.AddChild(_parent.gameObject, (GameObject)prefab);
+				SpriteRenderer rightRenderer = rightRail.GetComponent<SpriteRenderer>();
+				rightRenderer.sortingLayerName = LayerUtil.SORTING_LAYER_UNIT_BOTTOM;
+				Transform rightTransform = rightRail.GetComponent<Transform>();
+				rightTransform.localScale = new Vector3(100f, 100f, 1f);
+				rightTransform.localPosition = new Vector2(_rightBridgeGrids[1].x * MapUtil.GRID_SIZE, i * 8 * MapUtil.GRID_SIZE + 4 * MapUtil.GRID_SIZE);
+				_rightRailList.Add(rightRail);
 			}
 		}
 	}
