@@ -24,8 +24,8 @@ public class Build : NPC
 
 	private void OnLoadBottomComplete(object content)
 	{
-		GameObject gameObject = GameObjectUtil.AddChild(_container, (GameObject)content);
-		_bottomRender = gameObject.GetComponent<SpriteRenderer>();
+		GameObject bottom = GameObjectUtil.AddChild(_container, (GameObject)content);
+		_bottomRender = bottom.GetComponent<SpriteRenderer>();
 		_bottomRender.sortingLayerName = LayerUtil.SORTING_LAYER_SCENE_UNIT;
 		// The base sprite draws one order below the unit's own sorting order, so it sits under the
 		// model.
@@ -34,12 +34,12 @@ public class Build : NPC
 
 	public override void InputAI()
 	{
-		AIAttackRangeCheck aIAttackRangeCheck = new AIAttackRangeCheck(this);
-		AIAttack child = new AIAttack(this);
-		BaseAISequence baseAISequence = new BaseAISequence();
-		baseAISequence.AddChild(aIAttackRangeCheck);
-		baseAISequence.AddChild(child);
-		_ai.AddChild(baseAISequence);
+		AIAttackRangeCheck rangeCheck = new AIAttackRangeCheck(this);
+		AIAttack attack = new AIAttack(this);
+		BaseAISequence attackSequence = new BaseAISequence();
+		attackSequence.AddChild(rangeCheck);
+		attackSequence.AddChild(attack);
+		_ai.AddChild(attackSequence);
 	}
 
 	public override void PlayDeadEffect()

@@ -375,18 +375,18 @@ public class NPC : BaseRenderUnit
 				_ai.AddChild(new AISummonSkill(this));
 			}
 		}
-		AIAttackRangeCheck child = new AIAttackRangeCheck(this);
-		AIAttack child2 = new AIAttack(this);
-		BaseAISequence baseAISequence = new BaseAISequence();
-		baseAISequence.AddChild(child);
-		baseAISequence.AddChild(child2);
-		_ai.AddChild(baseAISequence);
-		AISearchEnemy child3 = new AISearchEnemy(this);
-		AIFindPathToMove child4 = new AIFindPathToMove(this);
-		BaseAISequence baseAISequence2 = new BaseAISequence();
-		baseAISequence2.AddChild(child3);
-		baseAISequence2.AddChild(child4);
-		_ai.AddChild(baseAISequence2);
+		AIAttackRangeCheck rangeCheck = new AIAttackRangeCheck(this);
+		AIAttack attack = new AIAttack(this);
+		BaseAISequence attackSequence = new BaseAISequence();
+		attackSequence.AddChild(rangeCheck);
+		attackSequence.AddChild(attack);
+		_ai.AddChild(attackSequence);
+		AISearchEnemy searchEnemy = new AISearchEnemy(this);
+		AIFindPathToMove findPathToMove = new AIFindPathToMove(this);
+		BaseAISequence moveSequence = new BaseAISequence();
+		moveSequence.AddChild(searchEnemy);
+		moveSequence.AddChild(findPathToMove);
+		_ai.AddChild(moveSequence);
 	}
 
 	public override void Dispose()
@@ -457,8 +457,8 @@ public class NPC : BaseRenderUnit
 
 	private void InitShadow()
 	{
-		SpriteRenderer component = _shadow.GetComponent<SpriteRenderer>();
-		component.sortingLayerName = LayerUtil.SORTING_LAYER_SHADOW;
+		SpriteRenderer shadowRenderer = _shadow.GetComponent<SpriteRenderer>();
+		shadowRenderer.sortingLayerName = LayerUtil.SORTING_LAYER_SHADOW;
 	}
 
 	private void OnAvatarLoadComplete(object content)
@@ -493,14 +493,14 @@ public class NPC : BaseRenderUnit
 
 	private void OnLoadColliderComplete(object content)
 	{
-		Rigidbody2D component = ((GameObject)content).GetComponent<Rigidbody2D>();
+		Rigidbody2D prefabBody = ((GameObject)content).GetComponent<Rigidbody2D>();
 		Rigidbody2D rigidbody2D = _container.AddComponent<Rigidbody2D>();
-		rigidbody2D.mass = component.mass;
-		rigidbody2D.freezeRotation = component.freezeRotation;
-		rigidbody2D.gravityScale = component.gravityScale;
-		CircleCollider2D component2 = ((GameObject)content).GetComponent<CircleCollider2D>();
+		rigidbody2D.mass = prefabBody.mass;
+		rigidbody2D.freezeRotation = prefabBody.freezeRotation;
+		rigidbody2D.gravityScale = prefabBody.gravityScale;
+		CircleCollider2D prefabCollider = ((GameObject)content).GetComponent<CircleCollider2D>();
 		CircleCollider2D circleCollider2D = _container.AddComponent<CircleCollider2D>();
-		circleCollider2D.radius = component2.radius;
-		circleCollider2D.offset = component2.offset;
+		circleCollider2D.radius = prefabCollider.radius;
+		circleCollider2D.offset = prefabCollider.offset;
 	}
 }
