@@ -106,13 +106,13 @@ public class Bullet : BaseRenderUnit
 
 	private void InitDamageRangeUI()
 	{
-		UnityEngine.UI.Image component = _damageRangeUI.GetComponent<UnityEngine.UI.Image>();
+		UnityEngine.UI.Image rangeImage = _damageRangeUI.GetComponent<UnityEngine.UI.Image>();
 		// The diameter is twice the range in grids times the grid size; for example, range 1.5
 		// with a grid of 40 gives 120.
-		component.rectTransform.sizeDelta = new Vector2(_info.abilityDef.damageRange * 2f * (float)MapUtil.GRID_SIZE, _info.abilityDef.damageRange * 2f * (float)MapUtil.GRID_SIZE);
-		component.transform.SetParent(BattleCommonManager.MapBottomUIRoot, false);
-		component.transform.localPosition = _info.targetPos;
-		component.color = TeamModel.Instance.GetTeamColor(_info.teamID);
+		rangeImage.rectTransform.sizeDelta = new Vector2(_info.abilityDef.damageRange * 2f * (float)MapUtil.GRID_SIZE, _info.abilityDef.damageRange * 2f * (float)MapUtil.GRID_SIZE);
+		rangeImage.transform.SetParent(BattleCommonManager.MapBottomUIRoot, false);
+		rangeImage.transform.localPosition = _info.targetPos;
+		rangeImage.color = TeamModel.Instance.GetTeamColor(_info.teamID);
 	}
 
 	protected override void InitModel()
@@ -136,13 +136,13 @@ public class Bullet : BaseRenderUnit
 			else
 			{
 				List<NPC> oppontentList = NPCManager.GetOppontentList(_info.taret.GridPos, _info.abilityDef.damageRange, _info.teamID);
-				foreach (NPC item in oppontentList)
+				foreach (NPC opponent in oppontentList)
 				{
 					// A victim passes only when all of its type bits are present in the owner's
 					// target type mask.
-					if ((item.Definition.type & _info.ownerDef.targetType) == item.Definition.type && !item.IsDead())
+					if ((opponent.Definition.type & _info.ownerDef.targetType) == opponent.Definition.type && !opponent.IsDead())
 					{
-						item.BeDamaged((int)_info.ownerDef.damage);
+						opponent.BeDamaged((int)_info.ownerDef.damage);
 					}
 				}
 			}
