@@ -36,8 +36,8 @@ public class LinearPath2 : BasePath
         _directionVec = (_endP - _startP).normalized;
         _currentP = _startP;
         _leftDis = Vector2.Distance(_currentP, _endP);
-        float tan = Mathf.Atan2(_directionVec.y, _directionVec.x);
-        _degrees = tan * 180 / Mathf.PI;
+        float rad = Mathf.Atan2(_directionVec.y, _directionVec.x);
+        _degrees = rad * 180 / Mathf.PI;
     }
 
     public override void Update()

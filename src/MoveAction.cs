@@ -23,8 +23,8 @@ public class MoveAction : BaseAction {
 		_lastPos = _npc.Position;
 		_currentTargetPos = MapUtil.GetPixcelPos((int) (_path[_currentTargetPosIndex].x), (int) (_path[_currentTargetPosIndex].y));
 		Vector2 direction = _currentTargetPos - _lastPos;
-		float rad = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
-		int dir = DirectionUtil.GetDirection(rad);
+		float degrees = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
+		int dir = DirectionUtil.GetDirection(degrees);
 		_npc.Direction = dir;
 		_npc.Motion = MotionState.RUN;
 	}
@@ -45,17 +45,17 @@ public class MoveAction : BaseAction {
 		}
 
 		// Distance for this frame, in pixels, as speed times frame time.
-		float speed = _npc.Info.speed * Time.deltaTime;
+		float stepDis = _npc.Info.speed * Time.deltaTime;
 		// Above base speed the unit shows the rush motion; AIRushSkill sets that speed.
 		if (_npc.Info.speed > _npc.Definition.speed) {
 			_npc.Motion = MotionState.RUSH;
 		}
 		_currentTargetPos = MapUtil.GetPixcelPos((int) (_path[_currentTargetPosIndex].x), (int) (_path[_currentTargetPosIndex].y));
 		float distan = Vector2.Distance(_npc.Position, _currentTargetPos);
-		if (distan >= speed) {
+		if (distan >= stepDis) {
 			Vector2 dir = _currentTargetPos - _npc.Position;
 			dir.Normalize();
-			dir *= speed;
+			dir *= stepDis;
 			_npc.Position += dir;
 			float rad = Mathf.Atan2(dir.y, dir.x);
 			int direction = DirectionUtil.GetDirection(rad * 180f / Mathf.PI);
@@ -64,7 +64,7 @@ public class MoveAction : BaseAction {
 		else {
 			// Distance left over after reaching the waypoint goes toward the next one, so movement
 			// stays even across cells.
-			float j = speed - distan;
+			float restDis = stepDis - distan;
 			_npc.Position = MapUtil.GetPixcelPos((int) (_path[_currentTargetPosIndex].x), (int) (_path[_currentTargetPosIndex].y));
 			if (_currentTargetPosIndex < _path.Count - 1) {
 				_lastPos = _currentTargetPos;
@@ -72,7 +72,7 @@ public class MoveAction : BaseAction {
 				_currentTargetPos = MapUtil.GetPixcelPos((int) (_path[_currentTargetPosIndex].x), (int) (_path[_currentTargetPosIndex].y));
 				Vector2 dir = _currentTargetPos - _npc.Position;
 				dir.Normalize();
-				dir *= j;
+				dir *= restDis;
 				_npc.Position += dir;
 				float rad = Mathf.Atan2(dir.y, dir.x);
 				int direction = DirectionUtil.GetDirection(rad * 180f / Mathf.PI);
