@@ -165,18 +165,18 @@ public class MapData
         AStarNode startNode = m_AStarEngineObj.GetNode(iColStartGrid, iRowStartGrid);
         AStarNode endNode = m_AStarEngineObj.GetNode(iColEndGrid, iRowEndGrid);
         List<AStarNode> path = m_AStarEngineObj.FindPath(startNode, endNode);
-        List<Vector2> getList =new List<Vector2>();
+        List<Vector2> gridPath =new List<Vector2>();
         //转化路径
         if (path == null)
         {
-            return getList;
+            return gridPath;
         }
 
         for (int i = 0; i < path.Count; i++)
         {
-            getList.Add(new Vector2(path[i].nodeX,path[i].nodeY));
+            gridPath.Add(new Vector2(path[i].nodeX,path[i].nodeY));
         }
-        return getList;
+        return gridPath;
     }
 
     /// <summary>
@@ -191,18 +191,18 @@ public class MapData
         AStarNode endNode = m_AStarEngineObj.GetNode((int)endGrid.x, (int)endGrid.y);
         
         List<AStarNode> path = m_AStarEngineObj.FindPath(startNode, endNode);
-        List<Vector2> getList = new List<Vector2>();
+        List<Vector2> gridPath = new List<Vector2>();
         //转化路径
         if (path == null)
         {
-            return getList;
+            return gridPath;
         }
 
         for (int i = 0; i < path.Count; i++)
         {
-            getList.Add(new Vector2(path[i].nodeX, path[i].nodeY));
+            gridPath.Add(new Vector2(path[i].nodeX, path[i].nodeY));
         }
-        return getList;
+        return gridPath;
     }
 
     /// <summary>
@@ -216,18 +216,18 @@ public class MapData
         m_CurMapIDInfo.mDicGridNodeInfo = new Dictionary<string, GridNode>();
 
         //加载XML
-        TextAsset xml1 = Resources.Load("Xml/" + iMapID) as TextAsset;
-        m_XmlDoc.LoadXml(xml1.text);
+        TextAsset mapXml = Resources.Load("Xml/" + iMapID) as TextAsset;
+        m_XmlDoc.LoadXml(mapXml.text);
         XmlNodeList nodeList = m_XmlDoc.ChildNodes;
         // The first child of the document must be the map element, and its first child must hold
         // the cell elements.
-        XmlElement nodes = nodeList[0] as XmlElement;//map层
-        m_CurMapIDInfo.miMapID = int.Parse(nodes.GetAttribute("MapID"));
-        m_CurMapIDInfo.mStrMapName = nodes.GetAttribute("MapName");
-        m_CurMapIDInfo.mStrMapBackImgName = nodes.GetAttribute("MapBgImgName");
-        m_CurMapIDInfo.mStrVersionNums = nodes.GetAttribute("Version");
+        XmlElement mapElement = nodeList[0] as XmlElement;//map层
+        m_CurMapIDInfo.miMapID = int.Parse(mapElement.GetAttribute("MapID"));
+        m_CurMapIDInfo.mStrMapName = mapElement.GetAttribute("MapName");
+        m_CurMapIDInfo.mStrMapBackImgName = mapElement.GetAttribute("MapBgImgName");
+        m_CurMapIDInfo.mStrVersionNums = mapElement.GetAttribute("Version");
 
-        nodeList = nodes.ChildNodes;
+        nodeList = mapElement.ChildNodes;
         XmlNode gridNodeAll = nodeList[0];
         nodeList = gridNodeAll.ChildNodes;
         // Every child of the cell container must be an element; unknown attributes are ignored and
