@@ -149,9 +149,9 @@ public class BattlePlayerModel : EventDispatcher
         effect.SetModelUrl(AssetPathUtil.GetCommonEffectPath(10004));
         effect.SetParent(uiRoot.transform);
 
-        Vector3 v = te.tower.Container.transform.position;
+        Vector3 towerPos = te.tower.Container.transform.position;
         // z is set to 0 so the effect sits on the UI plane.
-        effect.Container.transform.position = new Vector3(v.x, v.y, 0);
+        effect.Container.transform.position = new Vector3(towerPos.x, towerPos.y, 0);
 
         SetTimeout.Start(FlyEffect, 0.5f, true);
     }
@@ -173,10 +173,10 @@ public class BattlePlayerModel : EventDispatcher
         RectTransform rect = teamScore.GetScoreUI(loc);
         // The score rect's screen position is turned into a world position so DOMove can move the
         // effect onto it.
-        Vector3 v = Camera.main.ScreenToWorldPoint(rect.position);
+        Vector3 scorePos = Camera.main.ScreenToWorldPoint(rect.position);
 
         SceneEffect flying = effect;
-        effect.Container.transform.DOMove(v, 1).OnComplete(() =>
+        effect.Container.transform.DOMove(scorePos, 1).OnComplete(() =>
         {
             // A later tower death has already disposed this effect and put its own in the field.
             if (effect == flying)
