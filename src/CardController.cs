@@ -63,7 +63,7 @@ public class BattleTimeController : EventDispatcher
 
     int _countTime;
 
-    int _ot;
+    int _syncedTime;
 
     bool isSpeedUp;
     bool isAddtional;
@@ -80,7 +80,7 @@ public class BattleTimeController : EventDispatcher
 
         // Shows the full time until the first server sync or Start call.
         _countTime = System.Convert.ToInt32(FULL_TIME);
-        _ot = _countTime;
+        _syncedTime = _countTime;
     }
 
     public void Dispose()
@@ -177,7 +177,7 @@ public class BattleTimeController : EventDispatcher
     {
         // Interpolates between server syncs: the last server value minus the local seconds elapsed
         // since it arrived, clamped at 0.
-        _countTime = System.Convert.ToInt32(_ot - (Time.time - startTime));
+        _countTime = System.Convert.ToInt32(_syncedTime - (Time.time - startTime));
         if (_countTime < 0)
         {
             _countTime = 0;
@@ -192,7 +192,7 @@ public class BattleTimeController : EventDispatcher
         // Server time resets both the shown value and the base that CountOnlineTime counts down
         // from.
         _countTime = (int)msg.Lefttime;
-        _ot = _countTime;
+        _syncedTime = _countTime;
         startTime = Time.time;
     }
 
