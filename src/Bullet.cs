@@ -109,7 +109,7 @@ public class Bullet : BaseRenderUnit
 		UnityEngine.UI.Image rangeImage = _damageRangeUI.GetComponent<UnityEngine.UI.Image>();
 		// The diameter is twice the range in grids times the grid size; for example, range 1.5
 		// with a grid of 40 gives 120.
-		rangeImage.rectTransform.sizeDelta = new Vector2(_info.abilityDef.damageRange * 2f * (float)MapUtil.GRID_SIZE, _info.abilityDef.damageRange * 2f * (float)MapUtil.GRID_SIZE);
+		rangeImage.rectTransform.sizeDelta = new Vector2(_info.abilityDef.damageRange * 2f * MapUtil.GRID_SIZE, _info.abilityDef.damageRange * 2f * MapUtil.GRID_SIZE);
 		rangeImage.transform.SetParent(BattleCommonManager.MapBottomUIRoot, false);
 		rangeImage.transform.localPosition = _info.targetPos;
 		rangeImage.color = TeamModel.Instance.GetTeamColor(_info.teamID);
