@@ -135,8 +135,7 @@ public class Bullet : BaseRenderUnit
 			}
 			else
 			{
-				List<NPC> oppontentList = NPCManager.GetOppontentList(_info.taret.GridPos, _info.abilityDef.damageRange, _info.teamID);
-				foreach (NPC opponent in oppontentList)
+				foreach (NPC opponent in NPCManager.GetOppontentList(_info.taret.GridPos, _info.abilityDef.damageRange, _info.teamID))
 				{
 					// A victim passes only when all of its type bits are present in the owner's
 					// target type mask.
