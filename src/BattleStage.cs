@@ -208,9 +208,9 @@ public class BattleStage : BaseStage {
     /// </summary>
     private void AddTower () {
 
-        for (int i = 0; i < 55; i++)
+        for (int i = 0; i < MapUtil.COL_GRID_TOTAL; i++)
         {
-            for (int j = 0; j < 32; j++)
+            for (int j = 0; j < MapUtil.ROW_GRID; j++)
             { 
                 // Keys have the form "i,j", for example "3,10"; a missing key throws
                 // KeyNotFoundException.

@@ -59,9 +59,9 @@ public class ForbiddenAreaModel : EventDispatcher
 
         // Each lane starts fully forbidden (17 by 32 grid cells). Its tower rects are prepared
         // here but only enter _areaList once the lane opens.
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < MapUtil.BATTLE_COUNT; i++)
         {
-            Rect forbidRect = new Rect(AREA_COL_RANGE[i][0],0,17f, 32f);
+            Rect forbidRect = new Rect(AREA_COL_RANGE[i][0],0,MapUtil.COL_GRID, MapUtil.ROW_GRID);
             _areaList.Add(forbidRect);
             _battleAreaDic[i] = forbidRect;
             _battleTowerAreaDic.Add(i, new Dictionary<int, Rect>());
@@ -80,9 +80,9 @@ public class ForbiddenAreaModel : EventDispatcher
             {
                 // Lower team, mirrored from the top of the 32-row lane: the side towers start at y
                 // 32-11-6 = 15, and the main tower area starts at y 21.
-                towerAreaDic.Add(TowerType.LEFT_TOWER, new Rect(AREA_COL_RANGE[i][0], 32 - _mainTowerForbidRange.y - _towerForbidRange.y, _towerForbidRange.x, _towerForbidRange.y));
-                towerAreaDic.Add(TowerType.RIGHT_TOWER, new Rect(AREA_COL_RANGE[i][0] + _towerForbidRange.x, 32 - _mainTowerForbidRange.y - _towerForbidRange.y, _towerForbidRange.x, _towerForbidRange.y));
-                towerAreaDic.Add(TowerType.MAIN_TOWER, new Rect(AREA_COL_RANGE[i][0], 32 - _mainTowerForbidRange.y, _mainTowerForbidRange.x, _mainTowerForbidRange.y));
+                towerAreaDic.Add(TowerType.LEFT_TOWER, new Rect(AREA_COL_RANGE[i][0], MapUtil.ROW_GRID - _mainTowerForbidRange.y - _towerForbidRange.y, _towerForbidRange.x, _towerForbidRange.y));
+                towerAreaDic.Add(TowerType.RIGHT_TOWER, new Rect(AREA_COL_RANGE[i][0] + _towerForbidRange.x, MapUtil.ROW_GRID - _mainTowerForbidRange.y - _towerForbidRange.y, _towerForbidRange.x, _towerForbidRange.y));
+                towerAreaDic.Add(TowerType.MAIN_TOWER, new Rect(AREA_COL_RANGE[i][0], MapUtil.ROW_GRID - _mainTowerForbidRange.y, _mainTowerForbidRange.x, _mainTowerForbidRange.y));
             }
         }
 

@@ -55,7 +55,7 @@ public class MapData
         m_DicGridInfo = new Dictionary<int, GameObject>();
 
         // The grid is fixed at 55 columns by 32 rows, matching the loops in LoadAStarEngineData.
-        m_AStarEngineObj = new AStarUtils(55, 32, false);
+        m_AStarEngineObj = new AStarUtils(MapUtil.COL_GRID_TOTAL, MapUtil.ROW_GRID, false);
     }
 
     /// <summary>
@@ -272,9 +272,9 @@ public class MapData
     /// </summary>
     void LoadAStarEngineData()
     {
-        for (int iGridStartx = 0; iGridStartx < 55; iGridStartx++)
+        for (int iGridStartx = 0; iGridStartx < MapUtil.COL_GRID_TOTAL; iGridStartx++)
         {
-            for (int iGridStartY = 0; iGridStartY < 32; iGridStartY++)
+            for (int iGridStartY = 0; iGridStartY < MapUtil.ROW_GRID; iGridStartY++)
             {
                 AStarUnit unit = new AStarUnit();
                 // A cell that is not in the XML counts as not walkable.
