@@ -14,7 +14,7 @@ public class BattleTimeUI:IBattleUI
 
 	BattleTimeController _timeCon;
 
-	Text txt;
+	Text timeTxt;
 
 	Text fpsTxt;
 	
@@ -36,11 +36,11 @@ public class BattleTimeUI:IBattleUI
 		// Places the panel against the top edge of UIRoot at x = 0.
 		rect.localPosition = new Vector3(0,UIUtil.HEIGHT - rect.rect.height);
 
-		txt = ui.transform.FindChild("Text").GetComponent<Text>();
+		timeTxt = ui.transform.FindChild("Text").GetComponent<Text>();
 		fpsTxt = ui.transform.FindChild("FpsTxt").GetComponent<Text>();
 
 
-		txt.text = "00:00";
+		timeTxt.text = "00:00";
 		fpsTxt.gameObject.SetActive (Global.IsDebug);
 		if (Global.IsDebug) {
 			// The FPS counter is only added in debug builds; otherwise its text stays hidden.
@@ -57,7 +57,7 @@ public class BattleTimeUI:IBattleUI
 	{
 		// Redraws the clock text on every call; this needs an outside caller, because BattleTimeUI
 		// is not a MonoBehaviour.
-		txt.text = _timeCon.countTimeStr;
+		timeTxt.text = _timeCon.countTimeStr;
 	}
 
 	public void Dispose()
