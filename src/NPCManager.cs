@@ -148,7 +148,7 @@ public class NPCManager
         if (_teamNPCIDDic.ContainsKey(data.Id))
         {
             NPC npc = _teamNPCIDDic[data.Id];
-            List<Vector2> posts = new List<Vector2>();
+            List<Vector2> points = new List<Vector2>();
             // i holds the cell count and j walks the cells.
             for (int i = (int)data.Cells.Count, j = 0; j < i; j++)
             {
@@ -158,9 +158,9 @@ public class NPCManager
                 float y = Mathf.Floor(data.Cells[j] / 55);
                 Vector2 gridP = new Vector2(x, y);
                 Vector2 p = TeamModel.Instance.SwitchServerGridPos(gridP);
-                posts.Add(p);
+                points.Add(p);
             }
-            npc.Move(posts, data.Speed);
+            npc.Move(points, data.Speed);
         }
     }
 
