@@ -39,7 +39,7 @@ public class ParabolaPath2 : BasePath
 
     }
 
-    public void Start(Vector2 startP, Vector2 endP, float hSpeed,float gravityfloat, float initialHeight = 0)
+    public void Start(Vector2 startP, Vector2 endP, float hSpeed,float gravity, float initialHeight = 0)
     {
 
         _isComplete = false;
@@ -50,8 +50,8 @@ public class ParabolaPath2 : BasePath
         _endP = endP;
         _hSpeed = hSpeed;
         _dir = (_endP - _horizontalP).normalized;
-        float tan = Mathf.Atan2(_dir.y, _dir.x);
-        _degrees = tan * 180 / Mathf.PI;
+        float radians = Mathf.Atan2(_dir.y, _dir.x);
+        _degrees = radians * 180 / Mathf.PI;
         float dis = Vector2.Distance(_horizontalP, endP);
         // The flight time is fixed by the ground distance and horizontal speed. For example, 600 /
         // 300 gives 2 s. A zero hSpeed makes this infinite or NaN.
@@ -67,7 +67,7 @@ public class ParabolaPath2 : BasePath
         }
         else
         {
-            _gravity = -gravityfloat;
+            _gravity = -gravity;
             // When starting on the ground, it launches with an upward speed of g·T/2, so it
             // returns to height 0 at time T.
             _currUpSpeed = _gravity * _totalTime / 2 * -1;
