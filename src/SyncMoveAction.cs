@@ -16,8 +16,8 @@ public class SyncMoveAction : BaseAction {
 		_prevPos = _npc.Position;
 		_currentTargetPos = (Vector2)_data;
 		Vector2 direction = _currentTargetPos - _prevPos;
-		float rad = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
-		int dir = DirectionUtil.GetDirection(rad);
+		float degrees = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
+		int dir = DirectionUtil.GetDirection(degrees);
 		_npc.Direction = dir;
 		_npc.Motion = MotionState.RUN;
 	}
