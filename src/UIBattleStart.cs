@@ -63,11 +63,11 @@ public class UIBattleStart: EventDispatcher
         // TeamName2 under each content node.
         for (int i = 0; i < 3; i++)
         {
-            Text temp = CommonUtil.GetComponent<Text>(_mainUI.transform.FindChild("UpTeamContent"), "TeamName" + i);
-            temp.text = TeamModel.Instance.GetPlayerName(TeamModel.Instance.UpTeamList[i]);
+            Text upTeamName = CommonUtil.GetComponent<Text>(_mainUI.transform.FindChild("UpTeamContent"), "TeamName" + i);
+            upTeamName.text = TeamModel.Instance.GetPlayerName(TeamModel.Instance.UpTeamList[i]);
 
-            Text temp1 = CommonUtil.GetComponent<Text>(_mainUI.transform.FindChild("DownTeamContent"), "TeamName" + i);
-            temp1.text = TeamModel.Instance.GetPlayerName(TeamModel.Instance.DownTeamList[i]);
+            Text downTeamName = CommonUtil.GetComponent<Text>(_mainUI.transform.FindChild("DownTeamContent"), "TeamName" + i);
+            downTeamName.text = TeamModel.Instance.GetPlayerName(TeamModel.Instance.DownTeamList[i]);
         }
     }
 
