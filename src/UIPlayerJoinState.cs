@@ -81,14 +81,14 @@ public class UIPlayerJoinState
             // Six join slots, JoinTag0 to JoinTag5; counts above 6 simply light all of them.
             for (int i = 0; i < 6; i++)
             {
-                Transform obj = _mainUI.transform.FindChild("JoinTag" + i);
+                Transform joinTag = _mainUI.transform.FindChild("JoinTag" + i);
                 if (i < _currCount)
                 {
-                    obj.gameObject.SetActive(true);
+                    joinTag.gameObject.SetActive(true);
                 }
                 else
                 {
-                    obj.gameObject.SetActive(false);
+                    joinTag.gameObject.SetActive(false);
                 }
             }
         }
@@ -111,8 +111,8 @@ public class UIPlayerJoinState
         // Only turns slots on, which is enough because the prefab is freshly created.
         for (int i = 0; i < _currCount; i++)
         {
-            Transform obj = _mainUI.transform.FindChild("JoinTag" + i);
-            obj.gameObject.SetActive(true);
+            Transform joinTag = _mainUI.transform.FindChild("JoinTag" + i);
+            joinTag.gameObject.SetActive(true);
         }
     }
 }
