@@ -10,28 +10,28 @@ using UnityEngine.UI;
 //上下抖动
 public class Shake : MonoBehaviour
 {
-    private float p;
+    private float _phase;
 
     private bool _isShaking;
-    private Quaternion oq;
+    private Quaternion _originRotation;
     public Shake() { }
 
     private void Start()
     {
         RectTransform rt = transform.GetComponent<RectTransform>();
-        oq = rt.transform.localRotation;
+        _originRotation = rt.transform.localRotation;
     }
 
     public void StopShake()
     {
         _isShaking = false;
         RectTransform rt = transform.GetComponent<RectTransform>();
-        rt.localRotation = oq;
+        rt.localRotation = _originRotation;
     }
 
     public void StartShake()
     {
-        p = 0;
+        _phase = 0;
         _isShaking = true;
     }
 
@@ -39,8 +39,8 @@ public class Shake : MonoBehaviour
     {
         if (!_isShaking) { return; }
         RectTransform rt = transform.GetComponent<RectTransform>();
-        p += 0.4f;
-        float z = (float)System.Math.Sin(p) * 0.01f;
+        _phase += 0.4f;
+        float z = (float)System.Math.Sin(_phase) * 0.01f;
         rt.localRotation = new Quaternion(rt.localRotation.x, rt.localRotation.y, z, rt.localRotation.w);
     }
 
