@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Resource runs from 0 to 10 units. percent is the bar fill from 0 to 1, where 0.1 is one unit. op
+/// Resource runs from 0 to 10 units. percent is the bar fill from 0 to 1, where 0.1 is one unit. startPercent
 /// is the fill at startTime, and the bar grows from it over time.
 /// </summary>
 public class WaterController : EventDispatcher
@@ -13,7 +13,7 @@ public class WaterController : EventDispatcher
     /// </summary>
     float startTime;
     float percent;//当前圣水的百分比
-    float op;
+    float startPercent;
     int waterSpeed;//圣水增长速度
 
     BattleTimeController _timeCon;
@@ -40,21 +40,21 @@ public class WaterController : EventDispatcher
             Debug.Log("[Water...] Left Water:" + msg.NumLeft);
         }
         //set local water value without tween
-        int v = _water - msg.NumLeft;
+        int spent = _water - msg.NumLeft;
         _water = msg.NumLeft;
-        if (v < 0)
+        if (spent < 0)
         {
             percent = _water / 10.0f;
         }
         else
         {
-            percent -= v / 10.0f;
+            percent -= spent / 10.0f;
         }
         if (percent < 0)
         {
             percent = 0;
         }
-        op = percent;
+        startPercent = percent;
         startTime = Time.time;
     }
 
@@ -69,7 +69,7 @@ public class WaterController : EventDispatcher
     {
         // Starts at 5 units, half the bar, at normal speed.
         _water = 5;
-        op = 0.5f;
+        startPercent = 0.5f;
         startTime = Time.time;
         waterSpeed = 1;
     }
@@ -91,17 +91,17 @@ public class WaterController : EventDispatcher
         if (_water == 10)
         {
             percent = 1;
-            op = 1;
+            startPercent = 1;
             return;
         }
         float gameTime = GetGameTime();
         // 1/30 per second, so one unit (0.1) takes 3 s, or 1.5 s once waterSpeed is 2.
-        percent = op + (0.033333334f) * gameTime;
+        percent = startPercent + (0.033333334f) * gameTime;
         // Single mode adds a unit whenever 3 scaled seconds pass, and any extra fill carries over.
         if (gameTime >= 3.0f)
         {
             _water++;
-            op += 0.1f;
+            startPercent += 0.1f;
             startTime = Time.time;
         }
     }
@@ -111,18 +111,18 @@ public class WaterController : EventDispatcher
         if (_water == 10)
         {
             percent = 1;
-            op = 1;
+            startPercent = 1;
             return;
         }
         float gameTime = GetGameTime();
-        percent = op + (0.033333334f) * gameTime;
+        percent = startPercent + (0.033333334f) * gameTime;
 
         // Online, the bar stops at the next whole unit and waits; only the server's UpdateWater
         // raises _water.
         if (percent >= (_water + 1) / 10.0f)
         {
             percent = (_water + 1) / 10.0f;
-            op = percent;
+            startPercent = percent;
             startTime = Time.time;
         }
     }
@@ -156,7 +156,7 @@ public class WaterController : EventDispatcher
         }
         _water -= n;
         // Lowers the growth base by the same amount so the bar stays in line with the count.
-        op -= n / 10.0f;
+        startPercent -= n / 10.0f;
         return true;
     }
 

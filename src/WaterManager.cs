@@ -13,12 +13,12 @@ public class WaterManager
     private static int _water;
     private static float startTime;
     private static float percent;
-    private static float op;
+    private static float startPercent;
 
     public static void Reset()
     {
         _water = 5;
-        op = 0.5f;
+        startPercent = 0.5f;
         startTime = Time.time;
     }
 
@@ -28,19 +28,19 @@ public class WaterManager
         {
             startTime = Time.time;
             percent = 1;
-            op = 1f;
+            startPercent = 1f;
             return;
         }
 
         float time = Time.time - startTime;
         // 0.033333335 × 3 s = 0.1, one unit's share; after Reset, percent climbs from 0.5 to 0.6
         // while water goes from 5 to 6.
-        percent = (op + 0.033333335f * time);
+        percent = (startPercent + 0.033333335f * time);
         if( time >= 3f )
         {
             // 回复
             _water++;
-            op += 0.1f;
+            startPercent += 0.1f;
             startTime = Time.time;
         }
     }
@@ -56,7 +56,7 @@ public class WaterManager
         }
 
         _water -= n;
-        op = _water / 10f;
+        startPercent = _water / 10f;
         return true;
     }
 }
