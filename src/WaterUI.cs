@@ -8,7 +8,7 @@ public class WaterUI: MonoBehaviour
 	
 	Transform bar;
 
-	Text text;
+	Text waterText;
 
 	WaterController _waterCon;
 
@@ -22,7 +22,7 @@ public class WaterUI: MonoBehaviour
 	{
 		barBg = transform.Find ("Bar_bg");
 		bar = transform.Find("Bar");
-		text = transform.Find ("Text").GetComponent<Text>();
+		waterText = transform.Find ("Text").GetComponent<Text>();
 		UIUtil.SetScale (barBg, new Vector3 (0, 1, 1));
 		UIUtil.SetScale (bar, new Vector3(barPer,1,1));
 	}
@@ -48,7 +48,7 @@ public class WaterUI: MonoBehaviour
 			barPer = _waterCon.Water / 10.0f;
 			DoTween();
 		}
-		text.text = _waterCon.Water.ToString();
+		waterText.text = _waterCon.Water.ToString();
 	}
 
 	void DoTween()
