@@ -150,7 +150,7 @@ public class NPCManager
             NPC npc = _teamNPCIDDic[data.Id];
             List<Vector2> points = new List<Vector2>();
             // i holds the cell count and j walks the cells.
-            for (int i = (int)data.Cells.Count, j = 0; j < i; j++)
+            for (int i = data.Cells.Count, j = 0; j < i; j++)
             {
                 // Cells are packed as row * 55 + column. For example, cell 113 gives column 3 and
                 // row 2.
@@ -204,7 +204,7 @@ public class NPCManager
         {
             if (_teamNPCIDDic.ContainsKey(hpData.Id))
             {
-                NPC npc = (NPC)_teamNPCIDDic[hpData.Id];
+                NPC npc = _teamNPCIDDic[hpData.Id];
                 // The second argument is true whenever the damage came from a skill, meaning
                 // SkillId is nonzero.
                 npc.BeDamaged(hpData.HpDec,data.SkillId!=0);

@@ -37,9 +37,9 @@ public class OnlineBattleStage : BattleStage {
         BattleCmdListener.Instance.Setup ();
         //初始化战场中的对手数据
         usercmd.MsgLoginResult msg = ((SocketEvent)evt).GetData <usercmd.MsgLoginResult>();
-        TeamModel.Instance.SetMyTeamID ((int)msg.Self.index);
+        TeamModel.Instance.SetMyTeamID (msg.Self.index);
         foreach(usercmd.MsgPlayer player in msg.Others) {
-            TeamModel.Instance.AddPlayer ((int)player.index, player.name);
+            TeamModel.Instance.AddPlayer (player.index, player.name);
         }
         
         
@@ -57,7 +57,7 @@ public class OnlineBattleStage : BattleStage {
             info.bornPY = p.y;
             info.id = (uint)obj.TemplateId;
             info.serverID = obj.Id;
-            info.teamID = (int)obj.battlepos;
+            info.teamID = obj.battlepos;
             NPCManager.CreateTower (info);
         }
         PopManager.ShowSimpleItem ("3V3模式竞技场", POP_TYPE.normal, 2.5f);

@@ -74,7 +74,7 @@ public class TeamModel : EventDispatcher {
 
     private void OnAddPlayer (BaseEvent evt) {
         usercmd.MsgAddPlayer msg = ((SocketEvent)evt).GetData <usercmd.MsgAddPlayer>();
-        AddPlayer ((int)msg.player.index, msg.player.name);
+        AddPlayer (msg.player.index, msg.player.name);
     }
 
 	/// <summary>
