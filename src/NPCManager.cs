@@ -154,8 +154,8 @@ public class NPCManager
             {
                 // Cells are packed as row * 55 + column. For example, cell 113 gives column 3 and
                 // row 2.
-                float x = data.Cells[j] % 55;
-                float y = Mathf.Floor(data.Cells[j] / 55);
+                float x = data.Cells[j] % MapUtil.COL_GRID_TOTAL;
+                float y = Mathf.Floor(data.Cells[j] / MapUtil.COL_GRID_TOTAL);
                 Vector2 gridP = new Vector2(x, y);
                 Vector2 p = TeamModel.Instance.SwitchServerGridPos(gridP);
                 points.Add(p);

@@ -223,7 +223,7 @@ public class TeamModel : EventDispatcher {
             battleList.Clear ();
             teamList.Clear ();
             // Opens all 3 battlefields to every team.
-            for(int i = 0; i < 3; i++) {
+            for(int i = 0; i < MapUtil.BATTLE_COUNT; i++) {
                 battleList.Add(i);
                 if (IsUpTeam (key)) {
                     teamList.Add (_downTeamList[i]);
