@@ -50,8 +50,8 @@ public class ParabolaPath2 : BasePath
         _endP = endP;
         _hSpeed = hSpeed;
         _dir = (_endP - _horizontalP).normalized;
-        float radians = Mathf.Atan2(_dir.y, _dir.x);
-        _degrees = radians * 180 / Mathf.PI;
+        float rad = Mathf.Atan2(_dir.y, _dir.x);
+        _degrees = rad * 180 / Mathf.PI;
         float dis = Vector2.Distance(_horizontalP, endP);
         // The flight time is fixed by the ground distance and horizontal speed. For example, 600 /
         // 300 gives 2 s. A zero hSpeed makes this infinite or NaN.
