@@ -99,7 +99,7 @@ class RobotLoginItem
 			stream.Position = 0;
 			// Command 25 is decoded as an error message and the chain stops; any other id is
 			// treated as a login reply.
-			if (cmdID == 25)
+			if (cmdID == (uint)MsgType.ErrorMsg)
 			{
 				RetErrorMsg errorMsg = ProtoBuf.Serializer.Deserialize<RetErrorMsg>(stream);
 			}
